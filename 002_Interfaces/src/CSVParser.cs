@@ -1,0 +1,377 @@
+/* Module for parsing arbitrary csv files. */
+
+using System;
+using System.Windows.Forms;
+
+namespace Interfaces
+{
+    /// <summary>
+    /// Reads delimited text into a rectangular string table, sized from the first row's field count
+    /// and the number of line breaks.
+    /// </summary>
+    public class CSVParser
+    {
+        public int start_eff;
+        public int end_eff;
+
+        private string[,] objs;
+        private int lines;
+        private int cols;
+        private int nameCol;
+        private string file;
+        private string content;
+
+        //Copy constructor
+        public CSVParser(CSVParser oldcsv)
+        {
+            this.nameCol = oldcsv.nameCol;
+            this.content = oldcsv.content;
+            // Splits the stored path at the last backslash and joins it again, so the copy keeps
+            // the same full path.
+            string replace = oldcsv.file.Substring((oldcsv.file.LastIndexOf(@"\") + 1));
+            string path = oldcsv.file.Substring(0, (oldcsv.file.LastIndexOf(@"\") + 1));
+            this.file = path + replace;
+            int cols = oldcsv.cols;
+            this.cols = cols;
+            int rows = oldcsv.lines;
+            this.lines = rows;
+            string[,] tempObject = new string[rows, cols];
+            this.objs = tempObject;
+            // Copies rows*cols cells. start_eff and end_eff are not copied, so the copy holds zero
+            // in both.
+            Array.Copy(oldcsv.objs, tempObject, this.lines * this.cols);
+        }
+
+        public CSVParser(string text, string filename)
+        {
+            this.start_eff= 1;
+            this.end_eff = -1;
+            this.content = text;
+            this.file = filename;
+            // Parses at once, so a bad file throws from the constructor after the message box is
+            // shown.
+            Parse();
+        }
+
+        /* the spooky, endless parse function. */
+        public void Parse()
+        {
+            int sLen;
+            int cursor;
+            int char1, char2;
+
+            string new_line = Environment.NewLine;
+
+            string p_find;
+            string sLastFind = null;
+            {
+                int newCount1, newCount2, newCount1A, newCount2A;
+                newCount1 = 0;
+                newCount2 = 0;
+                newCount1A = -1;
+                // Starts at -1 so the first IndexOf searches from index 0.
+                newCount2A = -1;
+
+                int i = 0;
+                // Samples at most 30 of each break character to choose the line ending. A tie,
+                // such as a file using CRLF throughout, keeps Environment.NewLine.
+                do
+                {
+                    newCount1A = content.IndexOf("\n", newCount1A + 1);
+                    if (newCount1A != -1)
+                        newCount1++;
+
+                    newCount2A = content.IndexOf("\r", newCount2A + 1);
+                    if (newCount2A != -1)
+                        newCount2++;
+                    else if (newCount1A == -1)
+                        break;
+
+                } while (++i < 30);
+
+
+                if (newCount1 > newCount2)
+                    new_line = "\n";
+                else if (newCount2 > newCount1)
+                    new_line = "\r";
+            }
+
+            // A leading quote means the first field is quoted, so the separator is whatever
+            // follows its closing quote. A doubled quote is an escaped quote and is skipped. Empty
+            // content throws here.
+            if (content.Substring(0, 1) == "\"")   //test for headers
+            {
+                char1 = 1;
+                while (char1 < content.Length)
+                {
+                    char1 = content.IndexOf("\"", char1) + 1;
+                    if (char1 >= content.Length)
+                    {
+                        MessageBox.Show("Selected CSV does not seem to contain more than one entry. Aborted.",
+                                         "CSV Error", MessageBoxButtons.OK);
+                        throw (new Exception());
+                    }
+                    p_find = content.Substring(char1, 1);
+                    if (p_find == "\"")
+                    {
+                        char1++;
+                    }
+                    else
+                    {
+                        sLastFind = p_find;
+                        break;
+                    }
+                }
+            }
+            else
+            {
+                char1 = content.IndexOf(",");   //find the first comma and semicolon
+                char2 = content.IndexOf(";");
+
+                // Whichever of comma or semicolon occurs first is the separator. With neither
+                // present the file is rejected.
+                if ((char1 < char2 && char1 != -1 && char2 != -1) || (char1 != -1 && char2 == -1))
+                {
+                    sLastFind = ",";
+                }
+                else if ((char1 > char2 && char1 != -1 && char2 != -1) || (char2 != -1 && char1 == -1))
+                {
+                    sLastFind = ";";
+                }
+                else
+                {
+                    MessageBox.Show("Selected CSV does not seem to contain more than one entry. Aborted.",
+                                     "CSV Error", MessageBoxButtons.OK);
+                    throw (new Exception());
+                }
+
+            }
+
+            char1 = 1;      //all important variables are initialized from hereon out.
+            char2 = 1;
+            sLen = content.Length;
+
+            cursor = 0;
+
+            // First pass, which only counts. char1 counts rows and char2 counts the fields of the
+            // first row only, so later rows with more fields overflow the table in the second
+            // pass.
+            if (0 < content.Length)
+                do
+                {
+                    int qline, qsemi, qquote;
+                    qquote = content.IndexOf("\"", cursor);
+                    qsemi = content.IndexOf(sLastFind, cursor);
+                    qline = content.IndexOf(new_line, cursor);
+                    if ((qquote < qsemi || qsemi == -1) &&
+                        (qquote < qline || qline == -1) &&
+                        qquote != -1)
+                    {   // quote mark 
+                        do
+                        {
+                            cursor = content.IndexOf("\"", cursor + 1) + 1;
+                        } while (content.Substring(cursor, 1) == "\"");
+                        // A closing quote must be followed by the separator or a line break.
+                        // Otherwise the scan stops early.
+                        if (content.Substring(cursor, 1) != sLastFind &&
+                            content.Substring(cursor, new_line.Length) != new_line)
+                        {
+                            break;
+                        }
+                    }
+
+                    /* now a "normal" string */
+                    int qnwline, qnwsemi, qnwquote;
+                    qnwquote = content.IndexOf("\"", cursor);
+                    qnwsemi = content.IndexOf(sLastFind, cursor);
+                    qnwline = content.IndexOf(new_line, cursor);
+
+                    if ((qnwsemi < qnwquote || qnwquote == -1) &&
+                       (qnwsemi < qnwline || qnwline == -1) &&
+                        qnwsemi != -1)
+                    {
+                        //comma
+                        if (char1 == 1) char2++;
+                        cursor = qnwsemi;
+                    }
+                    else if ((qnwline < qnwquote || qnwquote == -1) &&
+                        (qnwline < qnwsemi || qnwsemi == -1) &&
+                        qnwline != -1)
+                    {   // newline
+                        char1++;
+                        cursor = qnwline + 1;
+                        // Extends the second loop's bound by one per row.
+                        sLen++;
+                    }
+                    else {  // No special characters left pos is EOF
+                        break;
+                    }
+                    cursor++;
+
+                } while (cursor < content.Length);
+
+            lines = char1;
+            cols = char2;
+
+            // For example, 3 line breaks and 4 fields in the first row give a 4 by 4 table.
+            objs = new string[char1, char2];
+
+            // One progress step per cell, cols*lines in total.
+            DisplayPopup newWindow = new DisplayPopup("Parsing CSV...", "", 1, (cols * lines));
+
+            int transX = 0;
+            int transY = 0;
+
+            cursor = 0;
+
+            if (0 < sLen)
+                do
+                {
+                    int qline, qsemi, qquote;
+                    qquote = content.IndexOf("\"", cursor);
+                    qsemi = content.IndexOf(sLastFind, cursor);
+                    qline = content.IndexOf(new_line, cursor);
+                    // A quoted field drops one character at each end. The doubled quotes inside it
+                    // are then collapsed.
+                    int quoteoffset = 0;
+                    int start = cursor;
+
+                    if ((qquote < qsemi || qsemi == -1) &&
+                        (qquote < qline || qline == -1) &&
+                        qquote != -1)
+                    {
+                        quoteoffset = 1;
+                        do
+                        {
+                            cursor = content.IndexOf("\"", cursor + 1) + 1;
+                        } while (content.Substring(cursor, 1) == "\"");
+                        if (content.Substring(cursor, 1) != sLastFind &&
+                            content.Substring(cursor, new_line.Length) != new_line)
+                        {
+                            break;
+                        }
+                    }
+                    int qnwline, qnwsemi, qnwquote;
+                    qnwquote = content.IndexOf("\"", cursor);
+                    qnwsemi = content.IndexOf(sLastFind, cursor);
+                    qnwline = content.IndexOf(new_line, cursor);
+
+                    if ((qnwsemi < qnwquote || qnwquote == -1) &&
+                       (qnwsemi < qnwline || qnwline == -1) &&
+                        qnwsemi != -1)
+                    {   //comma
+                        cursor = qnwsemi;
+                        objs[transY, transX] = content.Substring(quoteoffset + start,
+                                                                 (qnwsemi -
+                                                                  (quoteoffset * 2) - start)).Replace("\"\"", "\"");
+                        transX++;
+                    }
+                    else if ((qnwline < qnwquote || qnwquote == -1) &&
+                        (qnwline < qnwsemi || qnwsemi == -1) &&
+                        qnwline != -1)
+                    {   // newline
+                        // For a two-character line ending, this points at its last character. The
+                        // cursor++ below then moves to the next row's first character.
+                        cursor = qnwline + (new_line.Length - 1);
+                        objs[transY, transX] =
+                            content.Substring(quoteoffset + start, (cursor - quoteoffset - start -
+                                                                   new_line.Length + 1)).Replace("\"\"", "\"");
+                        transX = 0;
+                        transY++;
+                    }
+                    else {	// End of csv no more special characters
+                        objs[transY, transX] = content.Substring(quoteoffset + start,
+                                                                 (content.Length - quoteoffset - start)).Replace("\"\"",
+                                                                                                                "\"");
+                        break;
+                    }
+
+                    newWindow.Window.ProgressStep(); //increase progress in the ongoing progress bar
+                    cursor++;
+                } while (cursor < sLen);
+        }
+
+        /// <summary>
+        /// Matches header names in row 0 without regard to case. When no name matches it returns 0,
+        /// which cannot be told apart from a match in the first column.
+        /// </summary>
+        public int getCol(string name)
+        {
+            int i = 0;
+            if (i < objs.GetLength(1)) do
+            {
+                if (objs[0, i].ToLower() == name.ToLower())
+                {
+                    return i;
+                }
+            } while (++i < objs.GetLength(1));
+            return 0;
+        }
+
+        public string[,] objects
+        {
+            get
+            {
+                return objs;
+            }
+            // The setters on these properties are empty, so assignments are ignored.
+            set { }
+        }
+
+        public int lineCount
+        {
+            get
+            {
+                return lines;
+            }
+            set { }
+        }
+        public int columnCount
+        {
+            get
+            {
+                return cols;
+            }
+            set { }
+        }
+        public string fileName
+        {
+            get
+            {
+                return file.Substring((file.LastIndexOf(@"\") + 1));
+            }
+            set { }
+        }
+        public string filePath
+        {
+            get
+            {
+                return file.Substring(0, (file.LastIndexOf(@"\") + 1));
+            }
+            set { }
+        }
+        public int nameIndex
+        {
+            get
+            {
+                return nameCol;
+            }
+            set
+            {
+                // Values outside 0..cols-1 are ignored silently.
+                if (value < cols && value >= 0)
+                {
+                    nameCol = value;
+                }
+            }
+        }
+        public string csvcontent
+        {
+            get
+            {
+                return content;
+            }
+            set { }
+        }
+    }
+}
