@@ -1623,6 +1623,15 @@ namespace FLDev
 			}
 		}
 
+		private void btnBrowseCSV_Click(object sender, System.EventArgs e)
+		{
+			if(browseCSV.ShowDialog()==DialogResult.OK)
+			{
+				txtCSVPath.Text = browseCSV.FileName;
+				btnUpdateCSV_Click(sender, e);
+			}
+		}
+
 		private void btnUpdateFLINI_Click(object sender, System.EventArgs e)
 		{
 			updateFLINI();

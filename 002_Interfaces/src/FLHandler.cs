@@ -33,17 +33,38 @@ namespace Interfaces
 			sortindex = index;
 		}
 
+		public Block (string blockContent, int index)
+		{
+			content = blockContent;
+			sortindex = index;
+			type = "";
+			int open = content.IndexOf("[");
+			int close = content.IndexOf("]", open + 1);
+			if(open != -1 && close != -1)
+				type = content.Substring(open + 1, close - open - 1);
+
+			parametersName = new string[countParams()];
+			parametersVal = new string[parametersName.Length];
+			int p = 0;
+			foreach(string line in content.Split("\n".ToCharArray()))
+			{
+				if(!isParameter(line))continue;
+				int equal = line.IndexOf("=");
+				if(equal == -1) equal = line.Length;
+				parametersName[p] = line.Substring(0, equal).Trim();
+				parametersVal[p] = line.Substring(Math.Min(equal + 1, line.Length)).Trim();
+				p++;
+			}
+			nickname = getVal("nickname")[0];
+		}
+
 		public int countParams()
 		{
 			int size = 0;
 			string[] lines = content.Split("\n".ToCharArray());
 			for (int i = 0; i < lines.Length; i++)
 			{
-				string temp = "";
-				string thisline = lines[i].Replace(" ",temp).Replace("\r",temp).Replace("\n",temp).Replace("\t",temp);
-				if(thisline.IndexOf(";") != 0 &&
-					thisline.Length > 0 &&
-					thisline.IndexOf("[") == -1)
+				if(isParameter(lines[i]))
 				{
 					size++;
 				}
@@ -51,6 +72,15 @@ namespace Interfaces
 
 			
 			return size;
+		}
+
+		private static bool isParameter(string line)
+		{
+			string temp = "";
+			string thisline = line.Replace(" ",temp).Replace("\r",temp).Replace("\n",temp).Replace("\t",temp);
+			return thisline.IndexOf(";") != 0 &&
+				thisline.Length > 0 &&
+				thisline.IndexOf("[") == -1;
 		}
 
 		public int countInfocards()
@@ -405,9 +435,7 @@ namespace Interfaces
 
 		public void buildFile()
 		{
-			// The builder starts with the current content, so rebuilt blocks are appended after
-			// the existing text.
-			System.Text.StringBuilder s = new System.Text.StringBuilder(content);
+			System.Text.StringBuilder s = new System.Text.StringBuilder();
 			for (int i = 0; i < parsedContent.Length; i++)
 			{
 				if(parsedContent[i] == null)continue;

@@ -1,0 +1,10 @@
+namespace FLDev {
+	public class Module1 {
+		/// <summary>
+		/// Left-pads with zeros to six characters, as the DLL editor shows ids.
+		/// </summary>
+		public static string Pad(string obj) {
+			return obj.PadLeft(6, '0');
+		}
+	}
+}

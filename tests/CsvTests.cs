@@ -1,0 +1,84 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Interfaces;
+using Xunit;
+
+namespace FLDev.Tests
+{
+	public class CsvTests
+	{
+		private static string write(string text)
+		{
+			string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+			File.WriteAllText(path, text);
+			return path;
+		}
+
+		private static void load(Ui ui, string text)
+		{
+			ui.Text("txtCSVPath").Text = write(text);
+			ui.Click("btnUpdateCSV");
+		}
+
+		private static string[] rows(Ui ui)
+		{
+			return ui.Get<TreeView>("treeCurrCSV").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+		}
+
+		[Fact]
+		public void UpdateLoadsTheCsvIntoTheTree()
+		{
+			using (Ui ui = new Ui())
+			{
+				load(ui, "nickname;name;price\nge_b;\"Beta; \"\"heavy\"\"\";20\nge_a;Alpha;100");
+
+				TreeNode root = ui.Get<TreeView>("treeCurrCSV").Nodes[0];
+				Assert.EndsWith(".csv", root.Text);
+				Assert.Equal(new[] { "ge_b", "ge_a" }, rows(ui));
+				Assert.Equal(new[] { "name: Beta; \"heavy\"", "price: 20" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+				Assert.Equal(3, ui.Get<ComboBox>("comboIDCol").Items.Count);
+				Assert.True(ui.Get<Button>("btnGenerate").Enabled);
+				// the progress popup is gone once the loading has returned
+				Assert.Single(Application.OpenForms.Cast<Form>());
+			}
+		}
+
+		[Fact]
+		public void SortsAsTextOrAsNumbers()
+		{
+			using (Ui ui = new Ui())
+			{
+				load(ui, "nickname,name,price\nge_b,Beta,20\nge_c,Gamma,3\nge_a,Alpha,100");
+				ui.Get<ComboBox>("comboSortCSV").SelectedIndex = 1;
+
+				ui.Click("btnParse");
+				Assert.Equal(new[] { "ge_a", "ge_b", "ge_c" }, rows(ui));
+
+				ui.Get<ComboBox>("comboIDCol").SelectedIndex = 2;
+				ui.Get<ComboBox>("comboSortDisplay").SelectedIndex = 1;
+				ui.Click("btnParse");
+				Assert.Equal(new[] { "Gamma (3)", "Beta (20)", "Alpha (100)" }, rows(ui));
+
+				ui.Get<ComboBox>("comboSortCSV").SelectedIndex = 0;
+				ui.Click("btnParse");
+				Assert.Equal(new[] { "Beta (20)", "Gamma (3)", "Alpha (100)" }, rows(ui));
+			}
+		}
+
+		[Fact]
+		public void AFileWithASingleFieldIsRefused()
+		{
+			using (Ui ui = new Ui())
+			{
+				load(ui, "nickname,name\nge_a,Alpha");
+				load(ui, "nickname");
+
+				Assert.Equal(new[] { "CSV Error" }, ui.Messages);
+				Assert.Empty(ui.Get<TreeView>("treeCurrCSV").Nodes);
+				Assert.False(ui.Get<Button>("btnParse").Enabled);
+				Assert.False(ui.Get<CheckBox>("chkCSVSpecificLines").Enabled);
+			}
+		}
+	}
+}
