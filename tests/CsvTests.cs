@@ -8,19 +8,6 @@ namespace FLDev.Tests
 {
 	public class CsvTests
 	{
-		private static string write(string text)
-		{
-			string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
-			File.WriteAllText(path, text);
-			return path;
-		}
-
-		private static void load(Ui ui, string text)
-		{
-			ui.Text("txtCSVPath").Text = write(text);
-			ui.Click("btnUpdateCSV");
-		}
-
 		private static string[] rows(Ui ui)
 		{
 			return ui.Get<TreeView>("treeCurrCSV").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
@@ -31,10 +18,10 @@ namespace FLDev.Tests
 		{
 			using (Ui ui = new Ui())
 			{
-				load(ui, "nickname;name;price\nge_b;\"Beta; \"\"heavy\"\"\";20\nge_a;Alpha;100");
+				ui.LoadCsv("nickname;name;price\nge_b;\"Beta; \"\"heavy\"\"\";20\nge_a;Alpha;100");
 
 				TreeNode root = ui.Get<TreeView>("treeCurrCSV").Nodes[0];
-				Assert.EndsWith(".csv", root.Text);
+				Assert.Equal("sheet.csv", root.Text);
 				Assert.Equal(new[] { "ge_b", "ge_a" }, rows(ui));
 				Assert.Equal(new[] { "name: Beta; \"heavy\"", "price: 20" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 				Assert.Equal(3, ui.Get<ComboBox>("comboIDCol").Items.Count);
@@ -49,7 +36,7 @@ namespace FLDev.Tests
 		{
 			using (Ui ui = new Ui())
 			{
-				load(ui, "nickname,name,price\nge_b,Beta,20\nge_c,Gamma,3\nge_a,Alpha,100");
+				ui.LoadCsv("nickname,name,price\nge_b,Beta,20\nge_c,Gamma,3\nge_a,Alpha,100");
 				ui.Get<ComboBox>("comboSortCSV").SelectedIndex = 1;
 
 				ui.Click("btnParse");
@@ -67,12 +54,27 @@ namespace FLDev.Tests
 		}
 
 		[Fact]
+		public void CrlfAndAClosingLineBreakMakeNoExtraRowOrField()
+		{
+			using (Ui ui = new Ui())
+			{
+				foreach (string text in new[] { "nickname,price\r\nge_a,10\r\nge_b,\r\n", "nickname,price\nge_a,10\nge_b,\n" })
+				{
+					ui.LoadCsv(text);
+					CSVParser csv = ui.Get<CSVParser>("csv");
+					Assert.Equal(3, csv.lineCount);
+					Assert.Equal(new[] { "nickname", "price", "ge_a", "10", "ge_b", "" }, csv.objects.Cast<string>());
+				}
+			}
+		}
+
+		[Fact]
 		public void AFileWithASingleFieldIsRefused()
 		{
 			using (Ui ui = new Ui())
 			{
-				load(ui, "nickname,name\nge_a,Alpha");
-				load(ui, "nickname");
+				ui.LoadCsv("nickname,name\nge_a,Alpha");
+				ui.LoadCsv("nickname");
 
 				Assert.Equal(new[] { "CSV Error" }, ui.Messages);
 				Assert.Empty(ui.Get<TreeView>("treeCurrCSV").Nodes);

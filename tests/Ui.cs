@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using FLDev;
@@ -55,6 +56,27 @@ namespace FLDev.Tests
 		}
 
 		/// <summary>
+		/// Writes a file with this text into a new temporary folder.
+		/// </summary>
+		public static string TempFile(string name, string text)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, name), text);
+			return Path.Combine(dir, name);
+		}
+
+		/// <summary>
+		/// Types a CSV's path into the CSV path box and clicks Update.
+		/// </summary>
+		public string LoadCsv(string text)
+		{
+			Text("txtCSVPath").Text = TempFile("sheet.csv", text);
+			Click("btnUpdateCSV");
+			return Text("txtCSVPath").Text;
+		}
+
+		/// <summary>
 		/// Answers the next message boxes, in order, with these replies.
 		/// </summary>
 		public void Answer(params DialogResult[] replies)
@@ -70,7 +92,12 @@ namespace FLDev.Tests
 				if (open.Modal && open != Form)
 				{
 					Messages.Add(open.Text);
-					open.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
+					DialogResult reply = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
+					// a file dialog takes its file name when its own button accepts it
+					if (reply == DialogResult.OK && open.AcceptButton != null)
+						open.AcceptButton.PerformClick();
+					else
+						open.DialogResult = reply;
 					return;
 				}
 			}
@@ -78,10 +105,10 @@ namespace FLDev.Tests
 
 		public void Dispose()
 		{
-			answerer.Stop();
-			Get<TextBox>("txtTemplate").Text = "";
-			Get<CheckedListBox>("chklstEditedIDs").Items.Clear();
+			// whatever the closing asks is answered OK
+			answers.Clear();
 			Form.Close();
+			answerer.Stop();
 			Form.Dispose();
 		}
 	}

@@ -1967,7 +1967,7 @@ namespace FLDev
 			if(MessageBox.Show("The CSV was parsed to the following output folder: '" +
 				browseTemplateOutput.SelectedPath+"'. Open directory?","Output completed!",MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
-				Process.Start(browseTemplateOutput.SelectedPath);
+				openInDesktop(browseTemplateOutput.SelectedPath);
 			}
 		}
 
@@ -2013,13 +2013,25 @@ namespace FLDev
 			string path = workingDir.Trim("\\ ".ToCharArray()) + "\\" + "help.html";
 			if(File.Exists(path))
 			{
-				Process.Start(path);
+				openInDesktop(path);
 			}
 			else
 			{
 				MessageBox.Show("The Help file 'help.html' could not be found in Freelancer Developer's folder.",
 					"Help file not found!",MessageBoxButtons.OK);
 			}
+		}
+
+		/// <summary>
+		/// Opens a file or folder with the desktop's program for it. Mono's shell execute opens
+		/// neither, so there the desktop's opener is called.
+		/// </summary>
+		private static void openInDesktop(string path)
+		{
+			if(Environment.OSVersion.Platform == PlatformID.Unix)
+				Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
+			else
+				Process.Start(path);
 		}
 		#endregion
 

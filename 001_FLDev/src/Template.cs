@@ -234,16 +234,15 @@ namespace FLDev {
 									} else {
 										result[j].AppendLine();
 									}
-									offset += 2;
+									offset += System.Environment.NewLine.Length;
 									shift_offset = 0;
 									start += 1;
 								}
 							}
 							// This search position feeds nothing else in the loop.
 							donothing = txt.IndexOf(mark.txt, donothing);
-							// The offset counter adds 2 for each line break, so this substring of
-							// the full text lines up only when lines end in a two-character break.
-							// Single "\n" or "\r" endings shift the copied text.
+							// The offset counter adds the length of each line break, so this
+							// substring of the full text lines up with the line.
 							result[j].Append(txt.Substring(offset, mark.pos-shift_offset));
 							value = mark.pos;
 							offset = value - shift_offset + offset;
@@ -354,7 +353,7 @@ namespace FLDev {
 								} else {
 									result[j].AppendLine();
 								}
-								offset += 2;
+								offset += System.Environment.NewLine.Length;
 								shift_offset = 0;
 								start += 1;
 							}
@@ -367,7 +366,7 @@ namespace FLDev {
 							} else {
 								result[j].AppendLine();
 							}
-							offset += 2;
+							offset += System.Environment.NewLine.Length;
 							shift_offset = 0;
 							start += 1;
 						}
@@ -422,6 +421,8 @@ namespace FLDev {
 		
 		private void UpdateTemplate() {
 			fileCount = 0;
+			// Every line break becomes Environment.NewLine, the one kind OutputTemplate steps over.
+			txt = txt.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", System.Environment.NewLine);
 			// The three replacements make one pass each, so three line breaks in a row still leave
 			// one blank line.
 			txt = txt.Replace(System.Environment.NewLine + System.Environment.NewLine, System.Environment.NewLine);

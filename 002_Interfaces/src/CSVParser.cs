@@ -60,7 +60,7 @@ namespace Interfaces
             int cursor;
             int char1, char2;
 
-            string new_line = Environment.NewLine;
+            string new_line = "\r\n";
 
             string p_find;
             string sLastFind = null;
@@ -74,7 +74,7 @@ namespace Interfaces
 
                 int i = 0;
                 // Samples at most 30 of each break character to choose the line ending. A tie,
-                // such as a file using CRLF throughout, keeps Environment.NewLine.
+                // such as a file using CRLF throughout, means "\r\n".
                 do
                 {
                     newCount1A = content.IndexOf("\n", newCount1A + 1);
@@ -198,7 +198,9 @@ namespace Interfaces
                         (qnwline < qnwsemi || qnwsemi == -1) &&
                         qnwline != -1)
                     {   // newline
-                        char1++;
+                        // A closing line break starts no row.
+                        if (qnwline + new_line.Length < content.Length)
+                            char1++;
                         cursor = qnwline + 1;
                         // Extends the second loop's bound by one per row.
                         sLen++;
@@ -278,6 +280,8 @@ namespace Interfaces
                                                                    new_line.Length + 1)).Replace("\"\"", "\"");
                         transX = 0;
                         transY++;
+                        if (cursor + 1 >= content.Length)
+                            break;
                     }
                     else {	// End of csv no more special characters
                         objs[transY, transX] = content.Substring(quoteoffset + start,
@@ -338,7 +342,7 @@ namespace Interfaces
         {
             get
             {
-                return file.Substring((file.LastIndexOf(@"\") + 1));
+                return file.Substring((file.LastIndexOfAny(@"\/".ToCharArray()) + 1));
             }
             set { }
         }
@@ -346,7 +350,7 @@ namespace Interfaces
         {
             get
             {
-                return file.Substring(0, (file.LastIndexOf(@"\") + 1));
+                return file.Substring(0, (file.LastIndexOfAny(@"\/".ToCharArray()) + 1));
             }
             set { }
         }

@@ -1,0 +1,131 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Interfaces;
+using Xunit;
+
+namespace FLDev.Tests
+{
+	public class TemplateTests
+	{
+		private const string Gun = "[Gun]\nnickname = {{nickname}}\nids_name = {{name::TEXT}}\nprice = {{price}}\n";
+
+		/// <summary>
+		/// Clicks Generate, picking the output folder and declining to open it.
+		/// </summary>
+		private static string generate(Ui ui, string template)
+		{
+			string output = Path.GetDirectoryName(Ui.TempFile("x", ""));
+			ui.Text("txtTemplate").Text = template;
+			ui.Get<FolderBrowserDialog>("browseTemplateOutput").SelectedPath = output;
+			ui.Click("btnGenerate", DialogResult.OK, DialogResult.No);
+			return output;
+		}
+
+		private static string[] body(string file)
+		{
+			return File.ReadAllLines(file).Where(l => !l.StartsWith(";")).ToArray();
+		}
+
+		[Fact]
+		public void GenerateFillsTheTemplateForEveryRow()
+		{
+			using (Ui ui = new Ui())
+			{
+				ui.LoadCsv("nickname,name,price\r\nge_gun1,Light Gun,100\r\nge_gun2,Heavy Gun,007\r\n");
+				string output = generate(ui, Gun.Replace("\n", "\r\n"));
+
+				Assert.Equal(new[] { "", "[Gun]", "nickname = ge_gun1", "ids_name = Light Gun", "price = 100",
+					"[Gun]", "nickname = ge_gun2", "ids_name = Heavy Gun", "price = 7" }, body(Path.Combine(output, "output.ini")));
+				Assert.Equal("Output completed!", ui.Messages.Last());
+			}
+		}
+
+		[Fact]
+		public void ALineRangeWritesOnlyThoseRows()
+		{
+			using (Ui ui = new Ui())
+			{
+				ui.LoadCsv("nickname,name,price\nge_a,A,1\nge_b,B,2\nge_c,C,3\nge_d,D,4\n");
+				ui.Get<CheckBox>("chkCSVSpecificLines").Checked = true;
+				ui.Text("txtCSVSpecificLinesFrom").Text = "2";
+				ui.Text("txtCSVSpecificLinesTo").Text = "3";
+				string output = generate(ui, "{{nickname}}");
+
+				Assert.Equal(new[] { "", "ge_b", "ge_c" }, body(Path.Combine(output, "output.ini")));
+			}
+		}
+
+		[Fact]
+		public void AnEmptyTemplateOrABadRangeIsRefused()
+		{
+			using (Ui ui = new Ui())
+			{
+				ui.LoadCsv("nickname,name\nge_a,A\nge_b,B");
+				string output = generate(ui, " \n ");
+				ui.Text("txtTemplate").Text = "{{nickname}}";
+				ui.Get<CheckBox>("chkCSVSpecificLines").Checked = true;
+				ui.Text("txtCSVSpecificLinesFrom").Text = "2";
+				ui.Text("txtCSVSpecificLinesTo").Text = "2";
+				ui.Click("btnGenerate");
+
+				Assert.Equal(new[] { "Empty template!", "Invalid range!" }, ui.Messages);
+				Assert.Empty(Directory.GetFiles(output).Where(f => f.EndsWith(".ini")));
+			}
+		}
+
+		[Fact]
+		public void FileCounterAndSettingMarkers()
+		{
+			using (Ui ui = new Ui())
+			{
+				ui.LoadCsv("nickname,name,class\nge_a,Light Gun,Laser\nge_b,Heavy Gun,Laser\nge_c,Big Gun,Plasma");
+				string output = generate(ui,
+					"{{guns.ini::FILE}}\n[Gun]\nnickname = {{nickname&&UPPER}}\nid = {{x::COUNTER}}\n" +
+					"{{goods.ini::FILE}}\n[Good]\nname = {{name&&LOWER&&NOSPACE}}\nclass = {{class::COUNTERCOL}}\n");
+
+				Assert.Equal(new[] { "", "", "[Gun]", "nickname = GE_A", "id = 000001", "", "[Gun]", "nickname = GE_B", "id = 000002",
+					"", "[Gun]", "nickname = GE_C", "id = 000003" }, body(Path.Combine(output, "guns.ini")));
+				Assert.Equal(new[] { "", "", "[Good]", "name = light_gun", "class = 000001", "", "[Good]", "name = heavy_gun",
+					"class = 000002", "", "[Good]", "name = big_gun", "class = 000001" }, body(Path.Combine(output, "goods.ini")));
+			}
+		}
+	
+		[Fact]
+		public void SaveAndLoadTemplateRoundTrip()
+		{
+			using (Ui ui = new Ui())
+			{
+				string file = Ui.TempFile("gun.ini", "") + ".new";
+				ui.Text("txtTemplate").Text = Gun;
+				ui.Get<SaveFileDialog>("saveTemplate").FileName = file;
+				ui.Click("btnSaveTemplate", DialogResult.OK);
+				Assert.Equal(Gun, File.ReadAllText(file));
+
+				ui.Text("txtTemplate").Text = "";
+				ui.Get<OpenFileDialog>("browseTemplate").FileName = file;
+				ui.Click("btnLoadTemplate", DialogResult.OK);
+				Assert.Equal(Gun, ui.Text("txtTemplate").Text);
+			}
+		}
+
+		[Fact]
+		public void HelpOpensHelpHtmlFromTheProgramFolder()
+		{
+			using (Ui ui = new Ui())
+			{
+				var help = typeof(DevMainForm).GetMethod("lnkHelpTemplate_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
+				var workingDir = typeof(DevMainForm).GetField("workingDir", BindingFlags.NonPublic | BindingFlags.Instance);
+
+				workingDir.SetValue(ui.Form, System.AppDomain.CurrentDomain.BaseDirectory);
+				help.Invoke(ui.Form, new object[] { null, null });
+				Assert.Empty(ui.Messages);
+
+				workingDir.SetValue(ui.Form, Path.GetDirectoryName(Ui.TempFile("x", "")));
+				help.Invoke(ui.Form, new object[] { null, null });
+				Assert.Equal(new[] { "Help file not found!" }, ui.Messages);
+			}
+		}
+	}
+}
