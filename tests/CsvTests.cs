@@ -32,6 +32,20 @@ namespace FLDev.Tests
 		}
 
 		[Fact]
+		public void BrowsePicksACsvAndLoadsIt()
+		{
+			using (Ui ui = new Ui())
+			{
+				string path = Ui.TempFile("picked.csv", "nickname,name\nge_a,Alpha");
+				ui.Get<OpenFileDialog>("browseCSV").FileName = path;
+				ui.Click("btnBrowseCSV", DialogResult.OK);
+
+				Assert.Equal(path, ui.Text("txtCSVPath").Text);
+				Assert.Equal(new[] { "ge_a" }, rows(ui));
+			}
+		}
+
+		[Fact]
 		public void SortsAsTextOrAsNumbers()
 		{
 			using (Ui ui = new Ui())

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace FLDev.Tests
@@ -12,12 +11,22 @@ namespace FLDev.Tests
 		{
 			using (Ui ui = new Ui())
 			{
-				string appPath = (string)Registry.GetValue(
-					@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Microsoft Games\Freelancer\1.0", "AppPath", "");
+				string appPath = Ui.AppPath;
 				Assert.Equal(appPath + "\\EXE\\freelancer.ini", ui.Text("txtFLINI").Text);
 				Assert.True(File.Exists(ui.Text("txtFLINI").Text));
 				Assert.Equal(Path.Combine(appPath, "EXE"), Directory.GetCurrentDirectory());
 				Assert.Equal(4, ui.Get<TabControl>("tabMain").TabPages.Count);
+			}
+		}
+
+		[Fact]
+		public void ResizeGoesBackTo800By600()
+		{
+			using (Ui ui = new Ui())
+			{
+				ui.Form.Size = new System.Drawing.Size(1000, 700);
+				ui.Click("btnResize");
+				Assert.Equal(new System.Drawing.Size(800, 600), ui.Form.Size);
 			}
 		}
 

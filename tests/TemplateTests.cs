@@ -12,14 +12,15 @@ namespace FLDev.Tests
 		private const string Gun = "[Gun]\nnickname = {{nickname}}\nids_name = {{name::TEXT}}\nprice = {{price}}\n";
 
 		/// <summary>
-		/// Clicks Generate, picking the output folder and declining to open it.
+		/// Clicks Generate, picking the output folder, answering what it asks then, and declining
+		/// to open the folder.
 		/// </summary>
-		private static string generate(Ui ui, string template)
+		private static string generate(Ui ui, string template, params DialogResult[] replies)
 		{
 			string output = Path.GetDirectoryName(Ui.TempFile("x", ""));
 			ui.Text("txtTemplate").Text = template;
 			ui.Get<FolderBrowserDialog>("browseTemplateOutput").SelectedPath = output;
-			ui.Click("btnGenerate", DialogResult.OK, DialogResult.No);
+			ui.Click("btnGenerate", new[] { DialogResult.OK }.Concat(replies).Concat(new[] { DialogResult.No }).ToArray());
 			return output;
 		}
 
@@ -39,6 +40,34 @@ namespace FLDev.Tests
 				Assert.Equal(new[] { "", "[Gun]", "nickname = ge_gun1", "ids_name = Light Gun", "price = 100",
 					"[Gun]", "nickname = ge_gun2", "ids_name = Heavy Gun", "price = 7" }, body(Path.Combine(output, "output.ini")));
 				Assert.Equal("Output completed!", ui.Messages.Last());
+			}
+		}
+
+		[Fact]
+		public void GenerateWithNamesPutsThemIntoTheDllsNextEmptyIds()
+		{
+			using (Ui ui = new Ui())
+			{
+				string ini = Ui.GameCopy();
+				ui.LoadIni(ini);
+				ui.LoadCsv("nickname,name,info\nge_a,Alpha Gun,<RDL><TEXT>Alpha.</TEXT></RDL>\nge_b,Beta Gun,<RDL><TEXT>Beta.</TEXT></RDL>");
+				string template = "[Gun]\nnickname = {{nickname}}\nids_name = {{name::NAME}}\nids_info = {{info::INFO}}";
+				ui.Text("txtTemplate").Text = template;
+				ui.Click("btnGenerate");
+				Assert.Equal(new[] { "Missing DLL!" }, ui.Messages);
+
+				ui.Get<ListBox>("lstDLLs").SelectedIndex = 1;
+				string output = generate(ui, template, DialogResult.Yes);
+				Assert.Equal(new[] { "", "[Gun]", "nickname = ge_a", "ids_name = 65540", "ids_info = 65541",
+					"[Gun]", "nickname = ge_b", "ids_name = 65542", "ids_info = 65544" }, body(Path.Combine(output, "output.ini")));
+				Assert.Equal("Overwriting", ui.Messages[2]);
+
+				DLLManager written = new DLLManager(new[] { Path.Combine(output, "names.dll"), Path.Combine(Path.GetDirectoryName(ini), "names.dll") });
+				Assert.Equal(new[] { "Alpha Gun", "<RDL><TEXT>Alpha.</TEXT></RDL>", "Beta Gun", "<RDL><TEXT>Beta.</TEXT></RDL>" },
+					new[] { 4, 5, 6, 8 }.Select(id => written.mGetEntry(id, 0)));
+				Assert.Equal(0, written.mGetEntryType(4, 0));
+				Assert.Equal(1, written.mGetEntryType(5, 0));
+				Assert.Equal("", written.mGetEntry(4, 1));
 			}
 		}
 
@@ -115,15 +144,14 @@ namespace FLDev.Tests
 		{
 			using (Ui ui = new Ui())
 			{
-				var help = typeof(DevMainForm).GetMethod("lnkHelpTemplate_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
 				var workingDir = typeof(DevMainForm).GetField("workingDir", BindingFlags.NonPublic | BindingFlags.Instance);
 
 				workingDir.SetValue(ui.Form, System.AppDomain.CurrentDomain.BaseDirectory);
-				help.Invoke(ui.Form, new object[] { null, null });
+				ui.Invoke("lnkHelpTemplate_LinkClicked");
 				Assert.Empty(ui.Messages);
 
 				workingDir.SetValue(ui.Form, Path.GetDirectoryName(Ui.TempFile("x", "")));
-				help.Invoke(ui.Form, new object[] { null, null });
+				ui.Invoke("lnkHelpTemplate_LinkClicked");
 				Assert.Equal(new[] { "Help file not found!" }, ui.Messages);
 			}
 		}

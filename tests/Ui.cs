@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using FLDev;
+using Microsoft.Win32;
 
 namespace FLDev.Tests
 {
@@ -77,6 +78,48 @@ namespace FLDev.Tests
 		}
 
 		/// <summary>
+		/// The game folder that the stand-in registry gives.
+		/// </summary>
+		public static string AppPath
+		{
+			get
+			{
+				return (string)Registry.GetValue(
+					@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Microsoft Games\Freelancer\1.0", "AppPath", "");
+			}
+		}
+
+		/// <summary>
+		/// Copies the stand-in game's EXE folder, so that a test may change its DLLs, and gives
+		/// the copy's freelancer.ini.
+		/// </summary>
+		public static string GameCopy()
+		{
+			string exe = Path.Combine(Path.GetDirectoryName(TempFile("x", "")), "EXE");
+			Directory.CreateDirectory(exe);
+			foreach (string file in Directory.GetFiles(Path.Combine(AppPath, "EXE")))
+				File.Copy(file, Path.Combine(exe, Path.GetFileName(file)));
+			return Path.Combine(exe, "freelancer.ini");
+		}
+
+		/// <summary>
+		/// Types an INI's path into the INI path box and clicks Update.
+		/// </summary>
+		public void LoadIni(string path)
+		{
+			Text("txtFLINI").Text = path;
+			Click("btnUpdateFLINI");
+		}
+
+		/// <summary>
+		/// Runs a handler of the window, for controls that a user does not see.
+		/// </summary>
+		public void Invoke(string handler)
+		{
+			typeof(DevMainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { null, null });
+		}
+
+		/// <summary>
 		/// Answers the next message boxes, in order, with these replies.
 		/// </summary>
 		public void Answer(params DialogResult[] replies)
@@ -92,7 +135,8 @@ namespace FLDev.Tests
 				if (open.Modal && open != Form)
 				{
 					Messages.Add(open.Text);
-					DialogResult reply = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
+					// what no test expected is cancelled
+					DialogResult reply = answers.Count > 0 ? answers.Dequeue() : DialogResult.Cancel;
 					// a file dialog takes its file name when its own button accepts it
 					if (reply == DialogResult.OK && open.AcceptButton != null)
 						open.AcceptButton.PerformClick();
@@ -105,8 +149,9 @@ namespace FLDev.Tests
 
 		public void Dispose()
 		{
-			// whatever the closing asks is answered OK
+			// whatever the closing asks is answered Yes
 			answers.Clear();
+			Answer(DialogResult.Yes, DialogResult.Yes);
 			Form.Close();
 			answerer.Stop();
 			Form.Dispose();

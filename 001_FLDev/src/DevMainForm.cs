@@ -34,6 +34,8 @@ namespace FLDev
 		private int editorType;
 		private string templateEditorLastText;
 		private string workingDir;
+		// Windows paths cut at '\\', Mono's file dialogs give '/'.
+		private static readonly char[] pathSeparators = { '\\', '/' };
 
 		// Windows Forms Component
 		private System.Windows.Forms.OpenFileDialog browseCSV;
@@ -1554,12 +1556,12 @@ namespace FLDev
 				// Set to the DLL's directory, to account for any dependencies being in there.
 				Directory.SetCurrentDirectory(
 					browseSpecificDLL.FileName.Substring(
-					0,browseSpecificDLL.FileName.LastIndexOf("\\")));
+					0,browseSpecificDLL.FileName.LastIndexOfAny(pathSeparators)));
 				
 				// Get the filename.
 				dlls.updateDLLPath(
-					browseSpecificDLL.FileName.Substring(browseSpecificDLL.FileName.LastIndexOf("\\")+1,
-					browseSpecificDLL.FileName.Length-browseSpecificDLL.FileName.LastIndexOf("\\")-1),id);
+					browseSpecificDLL.FileName.Substring(browseSpecificDLL.FileName.LastIndexOfAny(pathSeparators)+1,
+					browseSpecificDLL.FileName.Length-browseSpecificDLL.FileName.LastIndexOfAny(pathSeparators)-1),id);
 
 				// Check if the dll is loaded.
 				if(dlls.mIsLoaded(id))
@@ -1646,7 +1648,7 @@ namespace FLDev
 				flini = new INIHandler(txtFLINI.Text);
 				Directory.SetCurrentDirectory(
 					txtFLINI.Text.Substring(0,
-					txtFLINI.Text.LastIndexOf("\\")));
+					txtFLINI.Text.LastIndexOfAny(pathSeparators)));
 
 				for(int i=0;i<flini.getParsedBlocks().Length;i++)
 				{
@@ -1657,7 +1659,7 @@ namespace FLDev
 						tmpDLLs = new string[flini.getParsedBlocks()[i].ParametersVal.Length+1];
 						Array.Copy(flini.getParsedBlocks()[i].ParametersVal,0,tmpDLLs,1,flini.getParsedBlocks()[i].ParametersVal.Length);
 
-						string path = txtFLINI.Text.Substring(0,txtFLINI.Text.LastIndexOf("\\")+1);
+						string path = txtFLINI.Text.Substring(0,txtFLINI.Text.LastIndexOfAny(pathSeparators)+1);
 
 						// resources.dll beside the ini is used only when the Resources path field
 						// does not point to an existing file. Otherwise the file name from that
@@ -1670,8 +1672,8 @@ namespace FLDev
 						else
 						{
 							tmpDLLs[0]=txtResPath.Text.Substring(
-								txtResPath.Text.LastIndexOf("\\")+1,
-								txtResPath.Text.Length-txtResPath.Text.LastIndexOf("\\")-1);
+								txtResPath.Text.LastIndexOfAny(pathSeparators)+1,
+								txtResPath.Text.Length-txtResPath.Text.LastIndexOfAny(pathSeparators)-1);
 						}
 						// Only the first [resources] block is read.
 						break;
@@ -1711,9 +1713,9 @@ namespace FLDev
 					// Slot 0 of the DLL list is always the resources DLL, as set up in
 					// updateFLINI.
 					lstDLLsEditor.Items[0]=browseResDLL.FileName.Substring(
-						browseResDLL.FileName.LastIndexOf("\\")+1,
+						browseResDLL.FileName.LastIndexOfAny(pathSeparators)+1,
 						browseResDLL.FileName.Length-
-						browseResDLL.FileName.LastIndexOf("\\")-1);
+						browseResDLL.FileName.LastIndexOfAny(pathSeparators)-1);
 					dlls.updateDLLPath(browseResDLL.FileName,0);
 				}
 				txtResPath.Text = browseResDLL.FileName;
@@ -1725,9 +1727,9 @@ namespace FLDev
 			if(txtResPath.Text.Length>0 && File.Exists(txtResPath.Text) && dlls!=null)
 			{
 				lstDLLsEditor.Items[0]=txtResPath.Text.Substring(
-					txtResPath.Text.LastIndexOf("\\")+1,
+					txtResPath.Text.LastIndexOfAny(pathSeparators)+1,
 					txtResPath.Text.Length-
-					txtResPath.Text.LastIndexOf("\\")-1);
+					txtResPath.Text.LastIndexOfAny(pathSeparators)-1);
 				dlls.updateDLLPath(txtResPath.Text,0);
 			}
 		}
@@ -2732,10 +2734,9 @@ namespace FLDev
 				{
 					if (type == 0)
 					{
-						// This conversion is the reverse of the one in txtIDEditor_TextChanged, so
-						// a reverted name does not show the same line breaks as a freshly loaded
-						// one.
-						txtName.Text = tmp.Replace(System.Environment.NewLine, "\\n");
+						// The same conversion as in txtIDEditor_TextChanged, so a reverted name
+						// shows its line breaks as a freshly loaded one.
+						txtName.Text = tmp.Replace("\n", System.Environment.NewLine);
 						richInfocard.Text = "";
 						swapEditorType(0);
 					}

@@ -80,16 +80,17 @@ namespace Interfaces
 		{
 			LastEmpty = -1;
 
-			// Path is built from the current directory at construction time, so a later directory
-			// change leaves dllName pointing at the old location.
-			dllName = System.IO.Directory.GetCurrentDirectory().Trim("\\ ".ToCharArray()) + "\\" +  dllPath;
+			// A relative path is built from the current directory at construction time, so a later
+			// directory change leaves dllName pointing at the old location.
+			dllName = System.IO.Path.IsPathRooted(dllPath) ? dllPath :
+				System.IO.Directory.GetCurrentDirectory().Trim("\\ ".ToCharArray()) + "\\" +  dllPath;
 
 			// One slot per 16-bit resource id, 0 through 65535; every slot gets an item below, so
 			// later lookups never see null for a loaded DLL.
 			names		= new IDSItem[65536];
 			infocards	= new IDSItem[65536];
 
-			string fullpath = System.IO.Directory.GetCurrentDirectory() + "\\" + dllPath;
+			string fullpath = System.IO.Path.IsPathRooted(dllPath) ? dllPath : System.IO.Directory.GetCurrentDirectory() + "\\" + dllPath;
 			IntPtr itab,ihtab,data,buffin,buffout;
 
 			int j;
@@ -98,7 +99,7 @@ namespace Interfaces
 			// rather than by the returned handle.
 			Win32.SetLastError(0);
 			
-			itab = Marshal.StringToHGlobalAuto(fullpath);
+			itab = Marshal.StringToHGlobalUni(fullpath);
 			hinst = Win32.LoadLibrary(itab);
 			if(Win32.GetLastError() == 0)//no error
 			{
@@ -202,9 +203,9 @@ namespace Interfaces
 			}
 			if(!anyChanged)return;
 			
-			string outputFn = dllName.Substring(dllName.LastIndexOf(@"\")+1, dllName.Length-(dllName.LastIndexOf(@"\")+1));
+			string outputFn = dllName.Substring(dllName.LastIndexOfAny(@"\/".ToCharArray())+1, dllName.Length-(dllName.LastIndexOfAny(@"\/".ToCharArray())+1));
 
-			string backupFn = dllName.Substring(0,dllName.LastIndexOf(@"\"));
+			string backupFn = dllName.Substring(0,dllName.LastIndexOfAny(@"\/".ToCharArray()));
 
 			folderpath = folderpath.Trim("\\ ".ToCharArray());
 
