@@ -12,6 +12,7 @@ namespace Interfaces
 		private Label lblWork;
 		private Label lblDesc;
 		private ProgressBar barProgress;
+		private bool painted;
 
 		/// <summary>
 		/// creates the popup
@@ -56,7 +57,17 @@ namespace Interfaces
 			if (IsDisposed)
 				return;
 			barProgress.PerformStep();
-			Refresh();
+			// The work holds the UI thread, so the popup is painted here: all of it at the first
+			// step, then its bar.
+			if (!painted)
+			{
+				Refresh();
+				foreach (Control control in Controls)
+					control.Refresh();
+				painted = true;
+			}
+			else
+				barProgress.Refresh();
 			if (barProgress.Value >= barProgress.Maximum)
 				Close();
 		}
