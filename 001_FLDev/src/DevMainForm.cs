@@ -34,7 +34,7 @@ namespace FLDev
 		private int editorType;
 		private string templateEditorLastText;
 		private string workingDir;
-		// Windows paths cut at '\\', Mono's file dialogs give '/'.
+		// Paths are cut at either separator, as Mono's file dialogs give '/'.
 		private static readonly char[] pathSeparators = { '\\', '/' };
 
 		// Windows Forms Component
