@@ -90,7 +90,7 @@ namespace Interfaces
 			names		= new IDSItem[65536];
 			infocards	= new IDSItem[65536];
 
-			string fullpath = System.IO.Path.IsPathRooted(dllPath) ? dllPath : System.IO.Directory.GetCurrentDirectory() + "\\" + dllPath;
+			string fullpath = dllName;
 			IntPtr itab,ihtab,data,buffin,buffout;
 
 			int j;
@@ -203,9 +203,10 @@ namespace Interfaces
 			}
 			if(!anyChanged)return;
 			
-			string outputFn = dllName.Substring(dllName.LastIndexOfAny(@"\/".ToCharArray())+1, dllName.Length-(dllName.LastIndexOfAny(@"\/".ToCharArray())+1));
+			int folderEnd = dllName.LastIndexOfAny(@"\/".ToCharArray());
+			string outputFn = dllName.Substring(folderEnd+1, dllName.Length-(folderEnd+1));
 
-			string backupFn = dllName.Substring(0,dllName.LastIndexOfAny(@"\/".ToCharArray()));
+			string backupFn = dllName.Substring(0,folderEnd);
 
 			folderpath = folderpath.Trim("\\ ".ToCharArray());
 
