@@ -31,20 +31,23 @@ namespace FLDev.Tests
 			Assert.Equal(new[] { "flag" }, blocks[2].ParametersName);
 			Assert.Equal(new[] { "" }, blocks[2].ParametersVal);
 			Assert.Equal(2, blocks[2].SortIndex);
+			Assert.Equal(1, ini.countTypedBlocks("gun"));
 		}
 
 		[Fact]
 		public void AppendsDeletesModifiesAndRebuildsTheFile()
 		{
-			string path = write("[a]\nx = 1\n[b]\ny = 2\n[c]\nz = 3\n");
+			string path = write("; opening comment\n[a]\nx = 1\n[b]\ny = 2\n[c]\nz = 3\n");
 			INIHandler ini = new INIHandler(path);
 			Block[] blocks = ini.getParsedBlocks();
 			string nl = System.Environment.NewLine;
 
-			blocks[0].set_parameterValue(0, "10");
-			ini.modifyBlocks(new[] { blocks[0] });
-			ini.deleteBlocks(new[] { blocks[1] });
-			ini.appendBlocks(new[] { new INIHandler(write("[d]\nw = 4\n")).getParsedBlocks()[0] });
+			blocks[1].set_parameterValue(0, "10");
+			ini.modifyBlocks(new[] { blocks[1] });
+			ini.deleteBlocks(new[] { blocks[2] });
+			Block built = new Block("d1", "d", 4);
+			built.addParameters(new string[,] { { "w", "4" } });
+			ini.appendBlocks(new[] { built });
 			ini.buildFile();
 
 			string expected = "[a]" + nl + "x = 10" + nl + nl + "[c]" + nl + "z = 3" + nl + nl + "[d]" + nl + "w = 4" + nl + nl;

@@ -31,6 +31,8 @@ namespace Interfaces
 			nickname = blockNickname;
 			type = blockTtype;
 			sortindex = index;
+			parametersName = new string[0];
+			parametersVal = new string[0];
 		}
 
 		public Block (string blockContent, int index)
@@ -380,7 +382,7 @@ namespace Interfaces
 
 		public int countTypedBlocks(string blockType)
 		{
-			int pos = 0;
+			int pos = content.IndexOf("[" + blockType + "]");
 			int b = 0;
 
 
@@ -438,7 +440,8 @@ namespace Interfaces
 			System.Text.StringBuilder s = new System.Text.StringBuilder();
 			for (int i = 0; i < parsedContent.Length; i++)
 			{
-				if(parsedContent[i] == null)continue;
+				// The text before the first block (type "") has no [ ] and no parameters.
+				if(parsedContent[i] == null || parsedContent[i].Type == "")continue;
 				s.Append("[" + this.parsedContent[i].Type+ "]" + System.Environment.NewLine);
 				for (int j = 0; j < parsedContent[i].ParametersName.Length; j++)
 				{
