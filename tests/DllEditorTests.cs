@@ -62,6 +62,9 @@ namespace FLDev.Tests
 				Assert.Equal(new[] { "131073", "131074", "131075", "131076" }, ids(content));
 				Assert.Equal("131073 - Planet Manhattan", content.Items[0]);
 				Assert.StartsWith("131074 - (i)    A busy planet.", (string)content.Items[1]);
+				ui.Click("btnPrev5000");
+				Assert.Equal("0 - 5000", offset.Text);
+				Assert.Equal(4, content.Items.Count);
 
 				ui.Click("btnNext5000");
 				Assert.Equal("5000 - 10000", offset.Text);
@@ -111,6 +114,8 @@ namespace FLDev.Tests
 				TextBox id = ui.Text("txtIDEditor");
 				RichTextBox infocard = ui.Get<RichTextBox>("richInfocard");
 				CheckedListBox edited = ui.Get<CheckedListBox>("chklstEditedIDs");
+				ui.Click("btnNextEmpty");
+				Assert.Equal("065540", id.Text);
 
 				ui.Get<ListBox>("lstCurrDLL").SelectedIndex = 3;
 				Assert.Equal("065543", id.Text);
@@ -126,6 +131,9 @@ namespace FLDev.Tests
 
 				id.Text = "065546";
 				Assert.Equal("Line one" + System.Environment.NewLine + "Line two", ui.Text("txtName").Text);
+				ui.Text("txtName").Text = "Line one";
+				ui.Text("txtName").Text = "Line one" + System.Environment.NewLine + "Line two";
+				Assert.False(ui.Get<Button>("btnUpdateEditor").Enabled);
 				ui.Text("txtName").Text = "Line one";
 				ui.Click("btnUpdateEditor");
 
@@ -184,11 +192,12 @@ namespace FLDev.Tests
 			string ini;
 			using (Ui ui = openEditor(1, out ini))
 			{
-				ui.Text("txtIDEditor").Text = "065543";
-				ui.Get<RichTextBox>("richInfocard").Text = "<RDL><TEXT>Dropped.</TEXT></RDL>";
-				ui.Click("btnUpdateEditor");
+				// a name edited on the first entry shown
 				ui.Text("txtIDEditor").Text = "065538";
 				ui.Text("txtName").Text = "Mass Driver";
+				ui.Click("btnUpdateEditor");
+				ui.Text("txtIDEditor").Text = "065543";
+				ui.Get<RichTextBox>("richInfocard").Text = "<RDL><TEXT>Dropped.</TEXT></RDL>";
 				ui.Click("btnUpdateEditor");
 				ui.Text("txtIDEditor").Text = "070000";
 				ui.Get<RadioButton>("radioEditorTypeInfocard").Checked = true;

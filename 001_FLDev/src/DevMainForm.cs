@@ -1094,6 +1094,7 @@ namespace FLDev
 			this.txtName.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.txtName.Size = new System.Drawing.Size(333, 49);
 			this.txtName.TabIndex = 39;
+			this.txtName.TextChanged += new System.EventHandler(this.txtName_TextChanged);
 			// 
 			// radioEditorTypeInfocard
 			// 
@@ -2314,10 +2315,12 @@ namespace FLDev
 
 		/// <summary>
 		/// The window is [count, count+5000), clamped so the end never passes 65536. Example: count
-		/// 65000 gives 65000 - 65536. A negative count is not clamped here.
+		/// 65000 gives 65000 - 65536. The start never goes below 0.
 		/// </summary>
 		private void changeFilter(int count, bool update)
 		{
+			if (count < 0)
+				count = 0;
 			DllContentOffset = count;
 			DllContentOffsetEnd = count + 5000;
 			// The clamp value is the number of local IDs in one DLL (65536).
@@ -2715,7 +2718,8 @@ namespace FLDev
 		{
 			if (lstDLLsEditor.SelectedIndex >= 0 && dlls.mIsLoaded(lstDLLsEditor.SelectedIndex))
 			{
-				int newId = dlls.mGetEmpty(int.Parse(txtIDEditor.Text));
+				// With no id typed yet, the search starts at the picked DLL's first id.
+				int newId = dlls.mGetEmpty(txtIDEditor.Text == "" ? lstDLLsEditor.SelectedIndex * 65536 : int.Parse(txtIDEditor.Text));
 				txtIDEditor.Text = Pad(newId.ToString());
 			}
 		}
@@ -2782,6 +2786,13 @@ namespace FLDev
 			{
 				btnUpdateEditor.Enabled=false;
 			}
+		}
+
+		private void txtName_TextChanged(object sender, System.EventArgs e)
+		{
+			// Update is enabled only while the name differs from the loaded text, whose "\n" the
+			// box shows as Environment.NewLine.
+			btnUpdateEditor.Enabled = DLLEditorOrgText != txtName.Text.Replace(System.Environment.NewLine, "\n");
 		}
 
 		private void btnBoldInfocard_Click(object sender, System.EventArgs e)
