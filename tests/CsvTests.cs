@@ -28,6 +28,14 @@ namespace FLDev.Tests
 				Assert.True(ui.Get<Button>("btnGenerate").Enabled);
 				// the progress popup is gone once the loading has returned
 				Assert.Single(Application.OpenForms.Cast<Form>());
+
+				// quoted last fields, before a line break and at the very end
+				ui.LoadCsv("nickname;price\nge_a;\"10\"\nge_b;\"20\"");
+				Assert.Equal(new[] { "nickname", "price", "ge_a", "10", "ge_b", "20" }, ui.Get<CSVParser>("csv").objects.Cast<string>());
+
+				// a quote that is never closed ends the table there
+				ui.LoadCsv("\"nickname\";price\nge_a;\"10\nge_b;20");
+				Assert.Equal(new[] { "nickname", "price", "ge_a", "" }, ui.Get<CSVParser>("csv").objects.Cast<string>());
 			}
 		}
 
@@ -72,13 +80,20 @@ namespace FLDev.Tests
 		{
 			using (Ui ui = new Ui())
 			{
-				foreach (string text in new[] { "nickname,price\r\nge_a,10\r\nge_b,\r\n", "nickname,price\nge_a,10\nge_b,\n" })
+				// a field past the header's count is dropped
+				foreach (string text in new[] { "nickname,price\r\nge_a,10\r\nge_b,\r\n", "nickname,price\nge_a,10\nge_b,\n",
+					"nickname,price\nge_a,10,extra\nge_b,\n" })
 				{
 					ui.LoadCsv(text);
 					CSVParser csv = ui.Get<CSVParser>("csv");
+					Assert.Equal(text, csv.csvcontent);
 					Assert.Equal(3, csv.lineCount);
 					Assert.Equal(new[] { "nickname", "price", "ge_a", "10", "ge_b", "" }, csv.objects.Cast<string>());
 				}
+
+				// a blank LF line is a row of empty fields
+				ui.LoadCsv("nickname,price\nge_a,10\n\nge_b,20\n");
+				Assert.Equal(new[] { "nickname", "price", "ge_a", "10", "", "", "ge_b", "20" }, ui.Get<CSVParser>("csv").objects.Cast<string>());
 			}
 		}
 
@@ -89,8 +104,10 @@ namespace FLDev.Tests
 			{
 				ui.LoadCsv("nickname,name\nge_a,Alpha");
 				ui.LoadCsv("nickname");
+				// a quote that is never closed
+				ui.LoadCsv("\"nickname,name\nge_a,Alpha");
 
-				Assert.Equal(new[] { "CSV Error" }, ui.Messages);
+				Assert.Equal(new[] { "CSV Error", "CSV Error" }, ui.Messages);
 				Assert.Empty(ui.Get<TreeView>("treeCurrCSV").Nodes);
 				Assert.False(ui.Get<Button>("btnParse").Enabled);
 				Assert.False(ui.Get<CheckBox>("chkCSVSpecificLines").Enabled);

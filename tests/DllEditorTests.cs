@@ -94,6 +94,12 @@ namespace FLDev.Tests
 				dllList.SelectedIndex = 1;
 				Assert.Equal(-1, dllList.SelectedIndex);
 
+				// a search through all DLLs passes over the one that did not load
+				dllList.SelectedIndex = 2;
+				ui.Text("txtSearchDLL").Text = "Manhattan";
+				ui.Click("btnSearch");
+				Assert.Equal(new[] { "131073" }, ids(ui.Get<ListBox>("lstSearchResults")));
+
 				string found = Path.Combine(Path.GetDirectoryName(Ui.TempFile("x", "")), "names.dll");
 				File.Move(names + ".away", found);
 				ui.Get<OpenFileDialog>("browseSpecificDLL").FileName = found;

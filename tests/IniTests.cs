@@ -32,6 +32,11 @@ namespace FLDev.Tests
 			Assert.Equal(new[] { "" }, blocks[2].ParametersVal);
 			Assert.Equal(2, blocks[2].SortIndex);
 			Assert.Equal(1, ini.countTypedBlocks("gun"));
+
+			// a shorter list of infocards replaces a longer one
+			blocks[1].Infocards = new[] { 1000, 1001, 1002 };
+			blocks[1].Infocards = new[] { 2000 };
+			Assert.Equal(new[] { 2000 }, blocks[1].Infocards);
 		}
 
 		[Fact]
@@ -43,7 +48,8 @@ namespace FLDev.Tests
 			string nl = System.Environment.NewLine;
 
 			blocks[1].set_parameterValue(0, "10");
-			ini.modifyBlocks(new[] { blocks[1] });
+			// a copy takes its original's place
+			ini.modifyBlocks(new[] { new Block(blocks[1]) });
 			ini.deleteBlocks(new[] { blocks[2] });
 			Block built = new Block("d1", "d", 4);
 			built.addParameters(new string[,] { { "w", "4" } });

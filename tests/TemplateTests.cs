@@ -72,6 +72,23 @@ namespace FLDev.Tests
 		}
 
 		[Fact]
+		public void NoEmptyIdLeftGivesMinusOne()
+		{
+			// the progress popup of loading a DLL stands over the window
+			using (new Ui())
+			{
+				string names = Path.Combine(Ui.AppPath, "EXE", "names.dll");
+				// the second DLL does not load, so it has no empty id either
+				DLLManager dlls = new DLLManager(new[] { names, names + ".missing" });
+				for (int id = 4; id < 65536; id++)
+					dlls.mSetEntry(id, "Taken", false);
+
+				Assert.Equal(-1, dlls.mGetNextEmptyEntry(0));
+				Assert.Equal(-1, dlls.mGetNextEmptyEntry(1));
+			}
+		}
+
+		[Fact]
 		public void ALineRangeWritesOnlyThoseRows()
 		{
 			using (Ui ui = new Ui())

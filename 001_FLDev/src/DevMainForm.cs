@@ -1831,10 +1831,10 @@ namespace FLDev
 					
 					TreeNode n = treeCurrCSV.Nodes[0].Nodes.Add(str);
 					// The count starts at 1 to leave out the name column, which is shown in the
-					// parent node's text.
+					// parent node's text, so an empty name is not counted again.
 					int extraLines=1;
 					for(int j=0;j<ourCsv.columnCount;j++)
-						if(ourCsv.objects[i,j]=="")
+						if(ourCsv.objects[i,j]=="" && j!=ourCsv.nameIndex)
 							extraLines++;
 					TreeNode[] ourNode = new TreeNode[ourCsv.columnCount-extraLines];
 					int l=0;

@@ -37,8 +37,9 @@ namespace Interfaces
             this.lines = rows;
             string[,] tempObject = new string[rows, cols];
             this.objs = tempObject;
-            // Copies rows*cols cells. start_eff and end_eff are not copied, so the copy holds zero
-            // in both.
+            this.start_eff = oldcsv.start_eff;
+            this.end_eff = oldcsv.end_eff;
+            // Copies rows*cols cells.
             Array.Copy(oldcsv.objs, tempObject, this.lines * this.cols);
         }
 
@@ -105,7 +106,8 @@ namespace Interfaces
                 while (char1 < content.Length)
                 {
                     char1 = content.IndexOf("\"", char1) + 1;
-                    if (char1 >= content.Length)
+                    // A quote that is never closed (char1 0) ends the search as the end does.
+                    if (char1 == 0 || char1 >= content.Length)
                     {
                         MessageBox.Show("Selected CSV does not seem to contain more than one entry. Aborted.",
                                          "CSV Error", MessageBoxButtons.OK);
@@ -154,8 +156,7 @@ namespace Interfaces
             cursor = 0;
 
             // First pass, which only counts. char1 counts rows and char2 counts the fields of the
-            // first row only, so later rows with more fields overflow the table in the second
-            // pass.
+            // first row only, so the second pass drops the fields of later rows past that count.
             if (0 < content.Length)
                 do
                 {
@@ -170,10 +171,10 @@ namespace Interfaces
                         do
                         {
                             cursor = content.IndexOf("\"", cursor + 1) + 1;
-                        } while (content.Substring(cursor, 1) == "\"");
-                        // A closing quote must be followed by the separator or a line break.
-                        // Otherwise the scan stops early.
-                        if (content.Substring(cursor, 1) != sLastFind &&
+                        } while (cursor > 0 && cursor < content.Length && content.Substring(cursor, 1) == "\"");
+                        // A closing quote must be followed by the separator, a line break or the
+                        // end. Otherwise the scan stops early.
+                        if (cursor < content.Length && content.Substring(cursor, 1) != sLastFind &&
                             content.Substring(cursor, new_line.Length) != new_line)
                         {
                             break;
@@ -201,7 +202,9 @@ namespace Interfaces
                         // A closing line break starts no row.
                         if (qnwline + new_line.Length < content.Length)
                             char1++;
-                        cursor = qnwline + 1;
+                        // As in the second pass, the cursor++ below moves to the next row's first
+                        // character.
+                        cursor = qnwline + (new_line.Length - 1);
                         // Extends the second loop's bound by one per row.
                         sLen++;
                     }
@@ -217,6 +220,10 @@ namespace Interfaces
 
             // For example, 3 line breaks and 4 fields in the first row give a 4 by 4 table.
             objs = new string[char1, char2];
+            // A field that a short row or a blank line leaves out is empty.
+            for (int y = 0; y < char1; y++)
+                for (int x = 0; x < char2; x++)
+                    objs[y, x] = "";
 
             // One progress step per cell, cols*lines in total.
             DisplayPopup newWindow = new DisplayPopup("Parsing CSV...", "", 1, (cols * lines));
@@ -246,8 +253,8 @@ namespace Interfaces
                         do
                         {
                             cursor = content.IndexOf("\"", cursor + 1) + 1;
-                        } while (content.Substring(cursor, 1) == "\"");
-                        if (content.Substring(cursor, 1) != sLastFind &&
+                        } while (cursor > 0 && cursor < content.Length && content.Substring(cursor, 1) == "\"");
+                        if (cursor < content.Length && content.Substring(cursor, 1) != sLastFind &&
                             content.Substring(cursor, new_line.Length) != new_line)
                         {
                             break;
@@ -263,7 +270,8 @@ namespace Interfaces
                         qnwsemi != -1)
                     {   //comma
                         cursor = qnwsemi;
-                        objs[transY, transX] = content.Substring(quoteoffset + start,
+                        if (transX < cols)
+                            objs[transY, transX] = content.Substring(quoteoffset + start,
                                                                  (qnwsemi -
                                                                   (quoteoffset * 2) - start)).Replace("\"\"", "\"");
                         transX++;
@@ -275,8 +283,9 @@ namespace Interfaces
                         // For a two-character line ending, this points at its last character. The
                         // cursor++ below then moves to the next row's first character.
                         cursor = qnwline + (new_line.Length - 1);
-                        objs[transY, transX] =
-                            content.Substring(quoteoffset + start, (cursor - quoteoffset - start -
+                        if (transX < cols)
+                            objs[transY, transX] =
+                            content.Substring(quoteoffset + start, (cursor - quoteoffset * 2 - start -
                                                                    new_line.Length + 1)).Replace("\"\"", "\"");
                         transX = 0;
                         transY++;
@@ -284,8 +293,9 @@ namespace Interfaces
                             break;
                     }
                     else {	// End of csv no more special characters
-                        objs[transY, transX] = content.Substring(quoteoffset + start,
-                                                                 (content.Length - quoteoffset - start)).Replace("\"\"",
+                        if (transX < cols)
+                            objs[transY, transX] = content.Substring(quoteoffset + start,
+                                                                 (content.Length - quoteoffset * 2 - start)).Replace("\"\"",
                                                                                                                 "\"");
                         break;
                     }

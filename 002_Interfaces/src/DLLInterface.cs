@@ -95,13 +95,13 @@ namespace Interfaces
 
 			int j;
 
-			// The error is cleared first because success is judged by GetLastError being zero
-			// rather than by the returned handle.
 			Win32.SetLastError(0);
 			
 			itab = Marshal.StringToHGlobalUni(fullpath);
 			hinst = Win32.LoadLibrary(itab);
-			if(Win32.GetLastError() == 0)//no error
+			Marshal.FreeHGlobal(itab);
+			// Success is judged by the returned handle, as a loaded DLL may still leave an error.
+			if(hinst != IntPtr.Zero)//no error
 			{
 				loaded = true;
 				DisplayPopup pop = new DisplayPopup("Parsing DLL...",dllName,1,1024);
@@ -224,10 +224,11 @@ namespace Interfaces
 
 				System.IO.File.Copy(dllName,folderpath+@"\"+outputFn,true);
 				targetFn = folderpath+"\\"+outputFn;
-				hUpdateRes = Win32.BeginUpdateResource(System.Runtime.InteropServices.Marshal.StringToHGlobalUni(targetFn),false);
 			}
-			else
-				hUpdateRes = Win32.BeginUpdateResource(System.Runtime.InteropServices.Marshal.StringToHGlobalUni(dllName),false);
+			// The file name is copied by the update, so its string is freed at once.
+			str = Marshal.StringToHGlobalUni(targetFn);
+			hUpdateRes = Win32.BeginUpdateResource(str,false);
+			Marshal.FreeHGlobal(str);
 
 			DisplayPopup pop = new DisplayPopup("Updating DLL...",this.dllName,1,4096);
 			
@@ -253,6 +254,8 @@ namespace Interfaces
 					totalData = sData.Length*2 + totalData + 1;
 					// Language 1033 is used for every written resource.
 					Win32.UpdateResource(hUpdateRes, Win32.RT_HTML, (IntPtr)i ,1033 , pdata, (uint)(sData.Length*2+1));
+					// The update keeps its own copy of the data.
+					Marshal.FreeHGlobal(pdata);
 								
 				}
 			
@@ -308,7 +311,9 @@ namespace Interfaces
 					if (totalData >= 2048)
 					{
 						Win32.EndUpdateResource(hUpdateRes,false); //commit it
-						hUpdateRes = Win32.BeginUpdateResource(System.Runtime.InteropServices.Marshal.StringToHGlobalUni(targetFn),false);
+						str = Marshal.StringToHGlobalUni(targetFn);
+						hUpdateRes = Win32.BeginUpdateResource(str,false);
+						Marshal.FreeHGlobal(str);
 						totalData = 0;
 					}
 				} 
@@ -384,7 +389,8 @@ namespace Interfaces
 		/// <returns></returns>
 		public int GetNextEmptyEntry()
 		{
-			for(int i = 0; i < 65536; i++)
+			// With no empty id found on loading, LastEmpty is -1 and nothing is scanned.
+			for(int i = 0; LastEmpty >= 0 && LastEmpty+i < 65536; i++)
 			{
 				// Scans forward from LastEmpty, which may return LastEmpty itself again when it is
 				// still empty.
@@ -446,7 +452,8 @@ namespace Interfaces
 			int[] ret_temp = new int[65536];
 			StringComparison type = System.StringComparison.Ordinal;
 			if(!case_sensitive)type = StringComparison.OrdinalIgnoreCase;
-			for(int i=0;i<65536;i++)
+			// A DLL that failed to load has no entries to search.
+			for(int i=0;loaded && i<65536;i++)
 			{
 				if(names[i].text.IndexOf(needle,type)>=0 ||
 					infocards[i].text.IndexOf(needle,type)>=0)

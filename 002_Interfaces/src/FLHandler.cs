@@ -24,6 +24,7 @@ namespace Interfaces
 			nickname = otherBlock.nickname;
 			type = otherBlock.type;
 			content = otherBlock.content;
+			sortindex = otherBlock.sortindex;
 		}
 
 		public Block (string blockNickname, string blockTtype, int index)
@@ -265,7 +266,7 @@ namespace Interfaces
 			set{
 				int i = 0;
 				if(this.infocards != null && this.infocards.Length > 0)
-					while(value[i] > 0)
+					while(i < value.Length && value[i] > 0)
 				{
 					i++;
 					if(i >= this.infocards.Length)
@@ -316,9 +317,8 @@ namespace Interfaces
 			StreamReader r = new StreamReader(filepath);
 			content = r.ReadToEnd().ToLower();
 			r.Close();
-			// Checks the first four characters after lowercasing for the binary INI marker, so
-			// files shorter than four characters throw from Substring.
-			if(string.Equals(content.Substring(0,4),"bini"))
+			// Checks the first four characters after lowercasing for the binary INI marker.
+			if(content.StartsWith("bini", StringComparison.Ordinal))
 			{
 				content = "";
 				throw new Exception("Opened file is encrypted with BINI and cannot be parsed.");
