@@ -72,6 +72,12 @@ namespace FLDev.Tests
 				ui.Get<ComboBox>("comboSortCSV").SelectedIndex = 0;
 				ui.Click("btnParse");
 				Assert.Equal(new[] { "Beta (20)", "Gamma (3)", "Alpha (100)" }, rows(ui));
+
+				// a name that is not a number sorts them all as text
+				ui.LoadCsv("nickname,name\n10,Ten\nge_a,Alpha\n2,Two");
+				ui.Get<ComboBox>("comboSortCSV").SelectedIndex = 1;
+				ui.Click("btnParse");
+				Assert.Equal(new[] { "10", "2", "ge_a" }, rows(ui));
 			}
 		}
 

@@ -48,6 +48,11 @@ namespace FLDev.Tests
 				Assert.Equal(LightBolts, dlls.mGetEntry(7, 1));
 				Assert.Equal("Planet Manhattan", dlls.mGetEntry(2 * 65536 + 1));
 				Assert.Single(Application.OpenForms.Cast<Form>());
+
+				// an INI with no [Resources] block leaves the DLLs as they are
+				ui.LoadIni(Ui.TempFile("other.ini", "[Freelancer]\ndata path = ..\\DATA\n"));
+				Assert.Equal(expected, ui.Get<ListBox>("lstDLLsEditor").Items.Cast<string>());
+				Assert.Same(dlls, ui.Get<DLLManager>("dlls"));
 			}
 		}
 
@@ -155,6 +160,19 @@ namespace FLDev.Tests
 				Assert.Single(edited.Items);
 
 				id.Text = "065539";
+				ui.Click("btnNextEmpty");
+				Assert.Equal("065540", id.Text);
+
+				// an id box with no number picks no entry: the editor keeps what it shows, and
+				// Update and Revert do nothing
+				id.Text = "065538";
+				id.Text = "";
+				id.Text = "06553x";
+				Assert.Equal("Heavy Gun", ui.Text("txtName").Text);
+				ui.Text("txtName").Text = "Mass Driver";
+				ui.Click("btnUpdateEditor");
+				ui.Click("btnRevertEditor");
+				Assert.Single(edited.Items);
 				ui.Click("btnNextEmpty");
 				Assert.Equal("065540", id.Text);
 			}

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace FLDev.Tests
@@ -16,6 +17,29 @@ namespace FLDev.Tests
 				Assert.True(File.Exists(ui.Text("txtFLINI").Text));
 				Assert.Equal(Path.Combine(appPath, "EXE"), Directory.GetCurrentDirectory());
 				Assert.Equal(4, ui.Get<TabControl>("tabMain").TabPages.Count);
+			}
+		}
+
+		[Fact]
+		public void LoadWithoutTheGameFolderStillOpens()
+		{
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft Games\Freelancer\1.0", true))
+			{
+				string appPath = Ui.AppPath;
+				key.DeleteValue("AppPath");
+				try
+				{
+					using (Ui ui = new Ui())
+					{
+						Assert.Equal("\\EXE\\freelancer.ini", ui.Text("txtFLINI").Text);
+						// Load ran to its end, which readies the DLL editor
+						Assert.True(ui.Get<Button>("btnNextEmpty").Enabled);
+					}
+				}
+				finally
+				{
+					key.SetValue("AppPath", appPath);
+				}
 			}
 		}
 

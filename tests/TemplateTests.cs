@@ -126,15 +126,21 @@ namespace FLDev.Tests
 		{
 			using (Ui ui = new Ui())
 			{
-				ui.LoadCsv("nickname,name,class\nge_a,Light Gun,Laser\nge_b,Heavy Gun,Laser\nge_c,Big Gun,Plasma");
+				ui.LoadCsv("nickname,name,class,code\nge_a,Light Gun,Laser,007\nge_b,Heavy Gun,Laser,008\nge_c,Big Gun,Plasma,009");
 				string output = generate(ui,
-					"{{guns.ini::FILE}}\n[Gun]\nnickname = {{nickname&&UPPER}}\nid = {{x::COUNTER}}\n" +
+					"{{guns.ini::FILE}}\n[Gun]\nnickname = {{nickname&&UPPER}}\nid = {{x::COUNTER}}\ncode = {{code::TEXT&&NOSPACE}}\n" +
 					"{{goods.ini::FILE}}\n[Good]\nname = {{name&&LOWER&&NOSPACE}}\nclass = {{class::COUNTERCOL}}\n");
 
-				Assert.Equal(new[] { "", "", "[Gun]", "nickname = GE_A", "id = 000001", "", "[Gun]", "nickname = GE_B", "id = 000002",
-					"", "[Gun]", "nickname = GE_C", "id = 000003" }, body(Path.Combine(output, "guns.ini")));
+				Assert.Equal(new[] { "", "", "[Gun]", "nickname = GE_A", "id = 000001", "code = 007", "", "[Gun]", "nickname = GE_B", "id = 000002",
+					"code = 008", "", "[Gun]", "nickname = GE_C", "id = 000003", "code = 009" }, body(Path.Combine(output, "guns.ini")));
 				Assert.Equal(new[] { "", "", "[Good]", "name = light_gun", "class = 000001", "", "[Good]", "name = heavy_gun",
 					"class = 000002", "", "[Good]", "name = big_gun", "class = 000001" }, body(Path.Combine(output, "goods.ini")));
+
+				// a marker before the first FILE marker goes to the first file, and "{{" with no
+				// "}}" is plain text
+				output = generate(ui, "# {{nickname}} {{ open\n{{a.ini::FILE}}\nname = {{name}}\n");
+				Assert.Equal(new[] { "", "# ge_a {{ open", "", "name = Light Gun", "# ge_b {{ open", "", "name = Heavy Gun",
+					"# ge_c {{ open", "", "name = Big Gun" }, body(Path.Combine(output, "a.ini")));
 			}
 		}
 	

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Interfaces;
 using Microsoft.Win32;
@@ -1517,12 +1518,13 @@ namespace FLDev
 			// folder. The help file is looked up there.
 			workingDir = Directory.GetCurrentDirectory();
 			// The registry returns "" when the value is missing. The path then becomes the
-			// relative "\EXE".
+			// relative "\EXE", and the working folder stays where it is when that folder is missing.
 			string tmp = (string)Registry.GetValue(
 				@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Microsoft Games\Freelancer\1.0",
 				"AppPath", "");
 			txtFLINI.Text = tmp + "\\EXE\\freelancer.ini";
-			Directory.SetCurrentDirectory(tmp + "\\EXE");
+			if(Directory.Exists(tmp + "\\EXE"))
+				Directory.SetCurrentDirectory(tmp + "\\EXE");
 
 			activateDllEditor(true);
 		}
@@ -1599,6 +1601,7 @@ namespace FLDev
 					comboSortCSV.Enabled = false;
 					btnParse.Enabled = false;
 					comboSortDisplay.Enabled = false;
+					btnGenerate.Enabled=false;
 					chkCSVSpecificLines.Enabled = false;
 					return;
 				}
@@ -1680,7 +1683,13 @@ namespace FLDev
 						break;
 					}
 				}
-				// tmpDLLs stays null when the ini has no [resources] block.
+				// tmpDLLs stays null when the ini has no [resources] block. The DLLs loaded
+				// before then stay.
+				if(tmpDLLs == null)
+				{
+					Cursor = Cursors.Default;
+					return;
+				}
 				dlls = new DLLManager(tmpDLLs);
 				lstDLLs.Items.Clear();
 				lstDLLs.Items.AddRange(tmpDLLs);
@@ -1756,11 +1765,12 @@ namespace FLDev
 				{
 					ourCsv = new CSVParser(csv);
 					CSVParser ourCsvTemp = new CSVParser(csv);
-					// Numeric sort is chosen only when the first data row's name parses as a
-					// number and does not start with "0". Leading-zero IDs would not round-trip
-					// through double.ToString(), so they stay text-sorted.
+					// Numeric sort is chosen only when every name parses as a number and the
+					// first data row's name does not start with "0"; leading-zero IDs stay
+					// text-sorted.
 					if(double.TryParse(ourCsv.objects[1,ourCsv.nameIndex],out double tmpDouble) 
-						&& ourCsv.objects[1,ourCsv.nameIndex].Substring(0,1)!="0")
+						&& ourCsv.objects[1,ourCsv.nameIndex].Substring(0,1)!="0"
+						&& Enumerable.Range(1,ourCsv.lineCount-1).All(r => double.TryParse(ourCsv.objects[r,ourCsv.nameIndex],out double _)))
 					{
 						double[] strSortedNames = new double[ourCsv.lineCount-1];
 						for(int j=0;j<strSortedNames.Length;j++)
@@ -1771,11 +1781,11 @@ namespace FLDev
 
 						for(int j=0;j<strSortedNames.Length;j++)
 						{
-							// Each row is matched by its name text. Matched cells are blanked in
+							// Each row is matched by its name's value. Matched cells are blanked in
 							// the temp copy so duplicate names map to distinct rows.
 							for(int l=0;l<ourCsv.lineCount;l++)
 							{
-								if(ourCsvTemp.objects[l,ourCsv.nameIndex]==strSortedNames[j].ToString())
+								if(double.TryParse(ourCsvTemp.objects[l,ourCsv.nameIndex],out tmpDouble) && tmpDouble==strSortedNames[j])
 								{
 									for(int k=0;k<ourCsv.columnCount;k++)
 									{
@@ -2127,7 +2137,7 @@ namespace FLDev
 					return;
 
 				// Each angle is an atan of a ratio of axis differences, so results lie in (-90,
-				// 90). A zero denominator gives ±90.
+				// 90). A zero denominator gives ±90, and 0/0 (no difference on either axis) gives 0.
 				double[] radAngles = new double[]
 				{
 					Math.Atan((finalPoint[1] - initPoint[1])/(finalPoint[2] - initPoint[2])),
@@ -2137,7 +2147,7 @@ namespace FLDev
 
 				double[] degAngles = new double[3];
 				for(int i=0; i<radAngles.Length; i++)
-					degAngles[i] = radAngles[i] * 180 / Math.PI;
+					degAngles[i] = double.IsNaN(radAngles[i]) ? 0 : radAngles[i] * 180 / Math.PI;
 
 				double angle1 = degAngles[0];
 				double angle2 = degAngles[1];
@@ -2392,13 +2402,13 @@ namespace FLDev
 
 		private void txtIDEditor_TextChanged(object sender, System.EventArgs e)
 		{
-			if (lstDLLsEditor.SelectedIndex >= 0 && dlls.mIsLoaded(lstDLLsEditor.SelectedIndex))
+			// The text is already zero-padded, and leading zeros parse. Empty or non-numeric text
+			// picks no id, and the editor keeps what it shows.
+			if (lstDLLsEditor.SelectedIndex >= 0 && dlls.mIsLoaded(lstDLLsEditor.SelectedIndex) && int.TryParse(txtIDEditor.Text, out int id))
 			{
-				// The text is already zero-padded. int.Parse accepts leading zeros, and it throws
-				// on empty or non-numeric text.
-				string tmp = dlls.mGetEntry(int.Parse(txtIDEditor.Text));
+				string tmp = dlls.mGetEntry(id);
 				DLLEditorOrgText = tmp;
-				int type = dlls.mGetEntryType(int.Parse(txtIDEditor.Text));
+				int type = dlls.mGetEntryType(id);
 				if (tmp != "")
 				{
 					if (type == 0)
@@ -2446,11 +2456,10 @@ namespace FLDev
 					type = true;
 					tmp = richInfocard.Text;
 				}
-				// Nothing is recorded when the text matches what was loaded for this ID, so the
-				// edited list holds only real changes.
-				if (tmp != DLLEditorOrgText)
+				// Nothing is recorded when the text matches what was loaded for this ID, or when
+				// the ID box holds no number, so the edited list holds only real changes.
+				if (tmp != DLLEditorOrgText && int.TryParse(txtIDEditor.Text, out int id))
 				{
-					int id = int.Parse(txtIDEditor.Text);
 					string oldTmp = dlls.mGetEntry(id);
 					SimpleListItem item;
 
@@ -2718,17 +2727,16 @@ namespace FLDev
 		{
 			if (lstDLLsEditor.SelectedIndex >= 0 && dlls.mIsLoaded(lstDLLsEditor.SelectedIndex))
 			{
-				// With no id typed yet, the search starts at the picked DLL's first id.
-				int newId = dlls.mGetEmpty(txtIDEditor.Text == "" ? lstDLLsEditor.SelectedIndex * 65536 : int.Parse(txtIDEditor.Text));
+				// With no number in the id box, the search starts at the picked DLL's first id.
+				int newId = dlls.mGetEmpty(int.TryParse(txtIDEditor.Text, out int id) ? id : lstDLLsEditor.SelectedIndex * 65536);
 				txtIDEditor.Text = Pad(newId.ToString());
 			}
 		}
 
 		private void btnRevertEditor_Click(object sender, System.EventArgs e)
 		{
-			if (lstDLLsEditor.SelectedIndex >= 0 && dlls.mIsLoaded(lstDLLsEditor.SelectedIndex))
+			if (lstDLLsEditor.SelectedIndex >= 0 && dlls.mIsLoaded(lstDLLsEditor.SelectedIndex) && int.TryParse(txtIDEditor.Text, out int id))
 			{
-				int id = int.Parse(txtIDEditor.Text);
 				dlls.mCancelSetEntry(id);
 				int i;
 				string tmp = dlls.mGetEntry(id);

@@ -37,7 +37,8 @@ namespace FLDev {
 			string[] data;
 			if (markID != -1) {
 				dataa[0] = text.Substring(0, markID);
-				dataa[1] = text.Substring(markID + 2).ToUpper();
+				// Settings after the type are not part of it.
+				dataa[1] = text.Substring(markID + 2, (setID > markID ? setID : text.Length) - markID - 2).ToUpper();
 			} else if (setID != -1) {
 				dataa[0] = text.Substring(0, setID);
 				dataa[1] = "NULL";
@@ -297,13 +298,12 @@ namespace FLDev {
 								mark.Increment();
 							}
 							if (mark.type == MarkerTypes.COUNTERCOL) {
-								string separator = ",";
+								string separator = "\0";
 								int num = 0;
 								string[] data = mark.counter_ids.Split(separator.ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 								string content = csv.objects[i, csv.getCol(mark.contentStr)];
-								// The occurrence count comes from a comma-joined history of
-								// earlier row values. A value that itself contains a comma is
-								// split into pieces and is never matched.
+								// The occurrence count comes from a history of earlier row
+								// values, joined by a character that no CSV value holds.
 								for (int g = 0; g<data.Length; g++) {// compare all previously generated ids with the current row value
 									if (data[g] == content) {
 										num += 1;
@@ -318,7 +318,7 @@ namespace FLDev {
 								result[j].Append(val);
 								offset = mark.txt.Length + offset;
 								shift_offset = mark.txt.Length + shift_offset;
-								mark.counter_ids = mark.counter_ids + "," + content;
+								mark.counter_ids = mark.counter_ids + separator + content;
 							}
 							if ((mark.type == MarkerTypes.NAME) || (mark.type == MarkerTypes.INFO)) {
 								// Without a resource library the NAME or INFO placeholder is
@@ -468,12 +468,13 @@ namespace FLDev {
 			if (j != -1) {
 				do {
 					// The marker starting at j counts as a FILE marker only if "::FILE}}" appears
-					// before the next "{{". idc is reset so each file's marker count starts again.
+					// before the next "{{". idc is reset so each file's marker count starts again,
+					// except at the first, whose group also holds the markers before it.
 					if (((txt.IndexOf("::FILE}}", j) != -1) && txt.IndexOf("::FILE}}", j) < txt.IndexOf("{{", j + 2))) {
 						if (size_markers_2 < idc+1) {
 							size_markers_2 = idc+1;
 						}
-						idc = -1;
+						if (fileCount > 0) idc = -1;
 						fileCount++;
 					}
 					idc++;
@@ -506,9 +507,10 @@ namespace FLDev {
 					j = lines[i].IndexOf("{{", 0);
 					if (j != -1) {
 						do {
-							// A "{{" with no matching "}}" on the same line gives k = -1, and
-							// Substring then throws.
+							// A "{{" with no matching "}}" on the same line is plain text, and so
+							// is the rest of the line.
 							k = lines[i].IndexOf("}}", j);
+							if (k == -1) break;
 							markerLength = k + 2 - j;
 							// The id mixes the column with a running multiple of the row size,
 							// which makes ids unique per position while the column stays under
@@ -517,14 +519,14 @@ namespace FLDev {
                             if (m.type == MarkerTypes.FILE) {
 								fileID++;
 								filepaths[fileID] = m.contentStr;
+								// Markers before the first FILE marker stay in the first file's
+								// group.
 								if (fileID > 0) {
 									markers_size[fileID-1] = idd;
+									idd = 0;
 								}
-								idd = 0;
 							}
-							// If a marker comes before the first FILE marker while FILE markers
-							// exist, fileID is still -1 and this index throws.
-							markers[idd, fileID] = m;
+							markers[idd, Math.Max(fileID, 0)] = m;
 							idd = 1 + idd;
 							j = lines[i].IndexOf("{{", j+1);
 							
