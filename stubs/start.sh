@@ -3,5 +3,5 @@
 set -e
 cd "$(dirname "$0")"
 . ./game.sh "${FLDEV_WORK:-$HOME/.fldev}"
-cd ../001_FLDev/bin/Debug/net48
+cd ../FLDev/bin/Debug/net48
 exec mono FLDev.exe "$@"

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Windows resource API that 002_Interfaces/src/DLLInterface.cs calls in kernel32
+ * Stand-in for the Windows resource API that Interfaces/src/DLLInterface.cs calls in kernel32
  * and user32, which this machine does not have. It does the same work on real PE files (PE32 and
  * PE32+): loads a DLL's resources, finds strings and resources by integer type and id, and
  * rewrites a DLL's resource section with updated entries. Mono maps kernel32.dll and user32.dll to
