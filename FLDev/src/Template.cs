@@ -29,30 +29,30 @@ namespace FLDev {
 			text = text.Replace("{{", "");
 			text = text.Replace("}}", "");
 			
-			string[] dataa = new string[2];
+			string[] parts = new string[2];
 			// The last "::" separates the value from the type, so a column name may itself contain
 			// "::".
 			int markID = text.LastIndexOf("::");
 			int setID = text.IndexOf("&&");
 			string[] data;
 			if (markID != -1) {
-				dataa[0] = text.Substring(0, markID);
+				parts[0] = text.Substring(0, markID);
 				// Settings after the type are not part of it.
-				dataa[1] = text.Substring(markID + 2, (setID > markID ? setID : text.Length) - markID - 2).ToUpper();
+				parts[1] = text.Substring(markID + 2, (setID > markID ? setID : text.Length) - markID - 2).ToUpper();
 			} else if (setID != -1) {
-				dataa[0] = text.Substring(0, setID);
-				dataa[1] = "NULL";
+				parts[0] = text.Substring(0, setID);
+				parts[1] = "NULL";
 			} else {
-				dataa[0] = text;
-				dataa[1] = "NULL";
+				parts[0] = text;
+				parts[1] = "NULL";
 			}
 			
 			// Settings are read only when "&&" comes after the type. Every "&&"-separated part is
 			// checked, including the first, and at most five parts are looked at.
 			if (setID != -1 && setID > markID) { // settings
-				string[] dataaa = new string[1];
-				dataaa[0] = "&&";
-				data = text.Split(dataaa, System.StringSplitOptions.RemoveEmptyEntries);
+				string[] settingSeparator = new string[1];
+				settingSeparator[0] = "&&";
+				data = text.Split(settingSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 				int l = data.Length;
 				if (l > 5) l = 5;
 				int i = 0;
@@ -75,30 +75,30 @@ namespace FLDev {
 			}
 			
 			multiLineID = "";
-			if (dataa[1] == "NULL") {
+			if (parts[1] == "NULL") {
                 type = MarkerTypes.DEFAULT;
-			} else if (dataa.Length == 2) {
-				if (dataa[1] == "NAME") {
+			} else if (parts.Length == 2) {
+				if (parts[1] == "NAME") {
                     type = MarkerTypes.NAME;
-				} else if (dataa[1] == "TEXT") {
+				} else if (parts[1] == "TEXT") {
 					type = MarkerTypes.TEXT;
-				} else if (dataa[1] == "INFO") {
+				} else if (parts[1] == "INFO") {
 					type = MarkerTypes.INFO;
-				} else if (dataa[1] == "BOOL") {
+				} else if (parts[1] == "BOOL") {
 					type = MarkerTypes.BOOL;
-				} else if (dataa[1] == "STARTBOOL") {
+				} else if (parts[1] == "STARTBOOL") {
 					type = MarkerTypes.STARTBOOL;
-				} else if (dataa[1] == "ENDBOOL") {
+				} else if (parts[1] == "ENDBOOL") {
 					type = MarkerTypes.ENDBOOL;
-				} else if (dataa[1] == "FILE") {
+				} else if (parts[1] == "FILE") {
 					type = MarkerTypes.FILE;
-				} else if (dataa[1] == "COUNTER") {
+				} else if (parts[1] == "COUNTER") {
 					type = MarkerTypes.COUNTER;
-				} else if (dataa[1] == "COUNTERCOL") {
+				} else if (parts[1] == "COUNTERCOL") {
 					type = MarkerTypes.COUNTERCOL;
-				} else if (dataa[1].IndexOf("MULTILINE") != -1) {
+				} else if (parts[1].IndexOf("MULTILINE") != -1) {
 					type = MarkerTypes.MULTILINE;
-					multiLineID = dataa[1].Substring(9);
+					multiLineID = parts[1].Substring(9);
 				} else {
                     type = MarkerTypes.DEFAULT;
 				}
@@ -110,25 +110,25 @@ namespace FLDev {
 				case MarkerTypes.FILE:
 				case MarkerTypes.DEFAULT:
 				case MarkerTypes.COUNTERCOL:
-					contentStr = dataa[0];
+					contentStr = parts[0];
 					break;
 				case MarkerTypes.BOOL:
 				case MarkerTypes.STARTBOOL:
 				case MarkerTypes.ENDBOOL:
 					// A BOOL value of "yes", "y", "true" or a positive integer counts as true.
 					// Anything else, including "no" and unparsable text, counts as false.
-					if (dataa[0].ToLower() == "yes" || dataa[0].ToLower() == "y") {
+					if (parts[0].ToLower() == "yes" || parts[0].ToLower() == "y") {
 						contentBool = true;
 					} else {
 						int val;
-						if (int.TryParse(dataa[0], out val)) {
+						if (int.TryParse(parts[0], out val)) {
 							if (val > 0) {
 								contentBool = true;
 							} else {
 								contentBool = false;
 							}
 						} else {
-							if (dataa[0].ToLower() == "true") {
+							if (parts[0].ToLower() == "true") {
 								contentBool = true;
 							} else {
 								contentBool = false;
@@ -148,11 +148,10 @@ namespace FLDev {
 		}
 		
 		public void Increment() {
-			int val = contentInt;
 			// A counter starts at 1, so values below 1 never move. Zero() brings a counter back
 			// down to its start.
-			if (val >= 1) {
-				contentInt = val + 1;
+			if (contentInt >= 1) {
+				contentInt = contentInt + 1;
 			}
 		}
 		public void Zero() {
@@ -193,7 +192,7 @@ namespace FLDev {
 		public void OutputTemplate(string folderpath, CSVParser csv, DLLManager dlls, int dll_id) {
 			ParseMarkers();
 			Marker mark;
-			int i, j, k, start, offset, shift_offset, value;
+			int i, j, k, start, offset, shift_offset;
 			StringBuilder[] result = new StringBuilder[fileCount];
 			if (result.Length > 0) {
 				for (j=0; j<result.Length; j++) {
@@ -219,7 +218,6 @@ namespace FLDev {
 				offset = 0;
 				shift_offset = 0;
 				start = 0;
-				int donothing = 0;
 				j=0;
 				while (j<fileCount) {
 					bool firstFile = false;
@@ -240,14 +238,11 @@ namespace FLDev {
 									start += 1;
 								}
 							}
-							// This search position feeds nothing else in the loop.
-							donothing = txt.IndexOf(mark.txt, donothing);
 							// The offset counter adds the length of each line break, so this
 							// substring of the full text lines up with the line.
 							result[j].Append(txt.Substring(offset, mark.pos-shift_offset));
-							value = mark.pos;
-							offset = value - shift_offset + offset;
-							shift_offset = value;							
+							offset = mark.pos - shift_offset + offset;
+							shift_offset = mark.pos;							
 							
 							if (mark.type == MarkerTypes.FILE) {
 								// A second FILE marker in the same group ends the group.
@@ -290,9 +285,7 @@ namespace FLDev {
 								shift_offset = mark.txt.Length + shift_offset;
 							}
 							if (mark.type == MarkerTypes.COUNTER) {
-								int cnum = mark.contentInt;
-								string val = Module1.Pad(cnum.ToString());
-								result[j].Append(val);
+								result[j].Append(IdFormat.Pad(mark.contentInt.ToString()));
 								offset = mark.txt.Length + offset;
 								shift_offset = mark.txt.Length + shift_offset;
 								mark.Increment();
@@ -313,9 +306,7 @@ namespace FLDev {
 								// The first row with a given value gets 1 and the third row with
 								// that value gets 3. The history lives on the Marker and is reset
 								// only when ParseMarkers builds new markers.
-								int cnum = num+1;
-								string val = Module1.Pad(cnum.ToString());
-								result[j].Append(val);
+								result[j].Append(IdFormat.Pad((num+1).ToString()));
 								offset = mark.txt.Length + offset;
 								shift_offset = mark.txt.Length + shift_offset;
 								mark.counter_ids = mark.counter_ids + separator + content;
@@ -325,13 +316,11 @@ namespace FLDev {
 								// neither replaced nor skipped, so its raw text is copied along
 								// with the next literal chunk.
 								if (dll_id != -1) {
-									bool info = false;
-									if (mark.type == MarkerTypes.INFO) info = true;
+									bool info = mark.type == MarkerTypes.INFO;
 									string name = csv.objects[i, csv.getCol(mark.contentStr)];
 									int id = dlls.mGetNextEmptyEntry(dll_id);
 									dlls.mSetEntry(id, name, info);
-									string index = id.ToString();
-									result[j].Append(index);
+									result[j].Append(id.ToString());
 									offset = mark.txt.Length + offset;
 									shift_offset = mark.txt.Length + shift_offset;
 								}
@@ -433,56 +422,41 @@ namespace FLDev {
 			// Trimming leading line breaks keeps index 0 in lines equal to the template's first
 			// non-empty line.
 			txt = txt.Trim("\n\r ".ToCharArray());
-			string[] blaa = new string[3];
-			blaa[0] = System.Environment.NewLine;
-			blaa[1] = "\n";
-			blaa[2] = "\r";
-			string[] bla = txt.Split(blaa, System.StringSplitOptions.None);
-			lines = bla;
-			if (0 < bla.Length) {
-				int i = 0;
-				do {
-					// These string results are discarded, so the lines stay as Split produced
-					// them.
-					lines[i].Replace(System.Environment.NewLine, "");
-					lines[i].Replace("\n", "");
-					lines[i].Replace("\r", "");
-					i++;
-				}
-				while (i < lines.Length);
-			}
+			string[] lineBreaks = new string[3];
+			lineBreaks[0] = System.Environment.NewLine;
+			lineBreaks[1] = "\n";
+			lineBreaks[2] = "\r";
+			lines = txt.Split(lineBreaks, System.StringSplitOptions.None);
 		}
 		
 		private void ParseMarkers() {
-			int idc = 0;
-			int i, j, k, markerLength, size_markers, idd;
-			int size_markers_2 = 0;
+			int markerCount = 0;
+			int i, j, k, markerLength, size_markers, markerIndex;
+			int size_markers_max = 0;
 			int fileID = -1;
-			idd = 0;
+			markerIndex = 0;
 			Marker m;
-			int totID;
 			int currID;
-			string[] data;
 			bool oneFile_found = false;
 			j = txt.IndexOf("{{", 0); // scan for markers
 			if (j != -1) {
 				do {
 					// The marker starting at j counts as a FILE marker only if "::FILE}}" appears
-					// before the next "{{". idc is reset so each file's marker count starts again,
-					// except at the first, whose group also holds the markers before it.
+					// before the next "{{". markerCount is reset so each file's marker count starts
+					// again, except at the first, whose group also holds the markers before it.
 					if (((txt.IndexOf("::FILE}}", j) != -1) && txt.IndexOf("::FILE}}", j) < txt.IndexOf("{{", j + 2))) {
-						if (size_markers_2 < idc+1) {
-							size_markers_2 = idc+1;
+						if (size_markers_max < markerCount+1) {
+							size_markers_max = markerCount+1;
 						}
-						if (fileCount > 0) idc = -1;
+						if (fileCount > 0) markerCount = -1;
 						fileCount++;
 					}
-					idc++;
+					markerCount++;
                     j = txt.IndexOf("{{", j+1);
 				} while (j != -1);
 			}
-			size_markers = idc+1;
-			if (size_markers_2 < size_markers) size_markers_2 = size_markers;
+			size_markers = markerCount+1;
+			if (size_markers_max < size_markers) size_markers_max = size_markers;
 			// Without any FILE marker the whole output goes to a single file named output.ini.
 			if (fileCount == 0) {
 				fileCount = 1;
@@ -490,11 +464,10 @@ namespace FLDev {
 				oneFile_found = true;
 			}
 			// Rows are sized for the largest per-file marker count plus one slot.
-			markers = new Marker[size_markers_2, fileCount];
-			data = new string[fileCount];
-			filepaths = data;
+			markers = new Marker[size_markers_max, fileCount];
+			filepaths = new string[fileCount];
 			if (oneFile_found == true) {
-				data[0] = "output.ini";
+				filepaths[0] = "output.ini";
 			}
 
 
@@ -514,7 +487,7 @@ namespace FLDev {
 							markerLength = k + 2 - j;
 							// The id mixes the column with a running multiple of the row size,
 							// which makes ids unique per position while the column stays under
-							// size_markers_2.
+							// size_markers_max.
 							m = new Marker(lines[i].Substring(j, markerLength), j, i, markerLength, currID+j);
                             if (m.type == MarkerTypes.FILE) {
 								fileID++;
@@ -522,22 +495,21 @@ namespace FLDev {
 								// Markers before the first FILE marker stay in the first file's
 								// group.
 								if (fileID > 0) {
-									markers_size[fileID-1] = idd;
-									idd = 0;
+									markers_size[fileID-1] = markerIndex;
+									markerIndex = 0;
 								}
 							}
-							markers[idd, Math.Max(fileID, 0)] = m;
-							idd = 1 + idd;
+							markers[markerIndex, Math.Max(fileID, 0)] = m;
+							markerIndex = 1 + markerIndex;
 							j = lines[i].IndexOf("{{", j+1);
 							
 						} while (j != -1);
 					}
 					// This runs after every line, so the last file's count ends up as the final
-					// idd.
-					markers_size[fileCount-1] = idd;
+					// markerIndex.
+					markers_size[fileCount-1] = markerIndex;
 					i++;
-					totID = size_markers_2+currID;
-					currID = totID;
+					currID = size_markers_max+currID;
 				} while (i < lines.Length);
 			}
 		}

@@ -1,5 +1,5 @@
 namespace FLDev {
-	public class Module1 {
+	public class IdFormat {
 		/// <summary>
 		/// Left-pads with zeros to six characters, as the DLL editor shows ids.
 		/// </summary>
