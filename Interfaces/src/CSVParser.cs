@@ -26,21 +26,14 @@ namespace Interfaces
         {
             this.nameCol = oldcsv.nameCol;
             this.content = oldcsv.content;
-            // Splits the stored path at the last backslash and joins it again, so the copy keeps
-            // the same full path.
-            string replace = oldcsv.file.Substring((oldcsv.file.LastIndexOf(@"\") + 1));
-            string path = oldcsv.file.Substring(0, (oldcsv.file.LastIndexOf(@"\") + 1));
-            this.file = path + replace;
-            int cols = oldcsv.cols;
-            this.cols = cols;
-            int rows = oldcsv.lines;
-            this.lines = rows;
-            string[,] tempObject = new string[rows, cols];
-            this.objs = tempObject;
+            this.file = oldcsv.file;
+            this.cols = oldcsv.cols;
+            this.lines = oldcsv.lines;
+            this.objs = new string[this.lines, this.cols];
             this.start_eff = oldcsv.start_eff;
             this.end_eff = oldcsv.end_eff;
             // Copies rows*cols cells.
-            Array.Copy(oldcsv.objs, tempObject, this.lines * this.cols);
+            Array.Copy(oldcsv.objs, this.objs, this.lines * this.cols);
         }
 
         public CSVParser(string text, string filename)
@@ -63,37 +56,37 @@ namespace Interfaces
 
             string new_line = "\r\n";
 
-            string p_find;
-            string sLastFind = null;
+            string afterQuote;
+            string separator = null;
             {
-                int newCount1, newCount2, newCount1A, newCount2A;
-                newCount1 = 0;
-                newCount2 = 0;
-                newCount1A = -1;
+                int lfCount, crCount, lfPos, crPos;
+                lfCount = 0;
+                crCount = 0;
+                lfPos = -1;
                 // Starts at -1 so the first IndexOf searches from index 0.
-                newCount2A = -1;
+                crPos = -1;
 
                 int i = 0;
                 // Samples at most 30 of each break character to choose the line ending. A tie,
                 // such as a file using CRLF throughout, means "\r\n".
                 do
                 {
-                    newCount1A = content.IndexOf("\n", newCount1A + 1);
-                    if (newCount1A != -1)
-                        newCount1++;
+                    lfPos = content.IndexOf("\n", lfPos + 1);
+                    if (lfPos != -1)
+                        lfCount++;
 
-                    newCount2A = content.IndexOf("\r", newCount2A + 1);
-                    if (newCount2A != -1)
-                        newCount2++;
-                    else if (newCount1A == -1)
+                    crPos = content.IndexOf("\r", crPos + 1);
+                    if (crPos != -1)
+                        crCount++;
+                    else if (lfPos == -1)
                         break;
 
                 } while (++i < 30);
 
 
-                if (newCount1 > newCount2)
+                if (lfCount > crCount)
                     new_line = "\n";
-                else if (newCount2 > newCount1)
+                else if (crCount > lfCount)
                     new_line = "\r";
             }
 
@@ -113,14 +106,14 @@ namespace Interfaces
                                          "CSV Error", MessageBoxButtons.OK);
                         throw (new Exception());
                     }
-                    p_find = content.Substring(char1, 1);
-                    if (p_find == "\"")
+                    afterQuote = content.Substring(char1, 1);
+                    if (afterQuote == "\"")
                     {
                         char1++;
                     }
                     else
                     {
-                        sLastFind = p_find;
+                        separator = afterQuote;
                         break;
                     }
                 }
@@ -134,11 +127,11 @@ namespace Interfaces
                 // present the file is rejected.
                 if ((char1 < char2 && char1 != -1 && char2 != -1) || (char1 != -1 && char2 == -1))
                 {
-                    sLastFind = ",";
+                    separator = ",";
                 }
                 else if ((char1 > char2 && char1 != -1 && char2 != -1) || (char2 != -1 && char1 == -1))
                 {
-                    sLastFind = ";";
+                    separator = ";";
                 }
                 else
                 {
@@ -160,11 +153,11 @@ namespace Interfaces
             if (0 < content.Length)
                 do
                 {
-                    int qline, qsemi, qquote;
+                    int qline, qsep, qquote;
                     qquote = content.IndexOf("\"", cursor);
-                    qsemi = content.IndexOf(sLastFind, cursor);
+                    qsep = content.IndexOf(separator, cursor);
                     qline = content.IndexOf(new_line, cursor);
-                    if ((qquote < qsemi || qsemi == -1) &&
+                    if ((qquote < qsep || qsep == -1) &&
                         (qquote < qline || qline == -1) &&
                         qquote != -1)
                     {   // quote mark 
@@ -174,7 +167,7 @@ namespace Interfaces
                         } while (cursor > 0 && cursor < content.Length && content.Substring(cursor, 1) == "\"");
                         // A closing quote must be followed by the separator, a line break or the
                         // end. Otherwise the scan stops early.
-                        if (cursor < content.Length && content.Substring(cursor, 1) != sLastFind &&
+                        if (cursor < content.Length && content.Substring(cursor, 1) != separator &&
                             content.Substring(cursor, new_line.Length) != new_line)
                         {
                             break;
@@ -182,21 +175,21 @@ namespace Interfaces
                     }
 
                     /* now a "normal" string */
-                    int qnwline, qnwsemi, qnwquote;
+                    int qnwline, qnwsep, qnwquote;
                     qnwquote = content.IndexOf("\"", cursor);
-                    qnwsemi = content.IndexOf(sLastFind, cursor);
+                    qnwsep = content.IndexOf(separator, cursor);
                     qnwline = content.IndexOf(new_line, cursor);
 
-                    if ((qnwsemi < qnwquote || qnwquote == -1) &&
-                       (qnwsemi < qnwline || qnwline == -1) &&
-                        qnwsemi != -1)
+                    if ((qnwsep < qnwquote || qnwquote == -1) &&
+                       (qnwsep < qnwline || qnwline == -1) &&
+                        qnwsep != -1)
                     {
                         //comma
                         if (char1 == 1) char2++;
-                        cursor = qnwsemi;
+                        cursor = qnwsep;
                     }
                     else if ((qnwline < qnwquote || qnwquote == -1) &&
-                        (qnwline < qnwsemi || qnwsemi == -1) &&
+                        (qnwline < qnwsep || qnwsep == -1) &&
                         qnwline != -1)
                     {   // newline
                         // A closing line break starts no row.
@@ -236,16 +229,16 @@ namespace Interfaces
             if (0 < sLen)
                 do
                 {
-                    int qline, qsemi, qquote;
+                    int qline, qsep, qquote;
                     qquote = content.IndexOf("\"", cursor);
-                    qsemi = content.IndexOf(sLastFind, cursor);
+                    qsep = content.IndexOf(separator, cursor);
                     qline = content.IndexOf(new_line, cursor);
                     // A quoted field drops one character at each end. The doubled quotes inside it
                     // are then collapsed.
                     int quoteoffset = 0;
                     int start = cursor;
 
-                    if ((qquote < qsemi || qsemi == -1) &&
+                    if ((qquote < qsep || qsep == -1) &&
                         (qquote < qline || qline == -1) &&
                         qquote != -1)
                     {
@@ -254,30 +247,30 @@ namespace Interfaces
                         {
                             cursor = content.IndexOf("\"", cursor + 1) + 1;
                         } while (cursor > 0 && cursor < content.Length && content.Substring(cursor, 1) == "\"");
-                        if (cursor < content.Length && content.Substring(cursor, 1) != sLastFind &&
+                        if (cursor < content.Length && content.Substring(cursor, 1) != separator &&
                             content.Substring(cursor, new_line.Length) != new_line)
                         {
                             break;
                         }
                     }
-                    int qnwline, qnwsemi, qnwquote;
+                    int qnwline, qnwsep, qnwquote;
                     qnwquote = content.IndexOf("\"", cursor);
-                    qnwsemi = content.IndexOf(sLastFind, cursor);
+                    qnwsep = content.IndexOf(separator, cursor);
                     qnwline = content.IndexOf(new_line, cursor);
 
-                    if ((qnwsemi < qnwquote || qnwquote == -1) &&
-                       (qnwsemi < qnwline || qnwline == -1) &&
-                        qnwsemi != -1)
+                    if ((qnwsep < qnwquote || qnwquote == -1) &&
+                       (qnwsep < qnwline || qnwline == -1) &&
+                        qnwsep != -1)
                     {   //comma
-                        cursor = qnwsemi;
+                        cursor = qnwsep;
                         if (transX < cols)
                             objs[transY, transX] = content.Substring(quoteoffset + start,
-                                                                 (qnwsemi -
+                                                                 (qnwsep -
                                                                   (quoteoffset * 2) - start)).Replace("\"\"", "\"");
                         transX++;
                     }
                     else if ((qnwline < qnwquote || qnwquote == -1) &&
-                        (qnwline < qnwsemi || qnwsemi == -1) &&
+                        (qnwline < qnwsep || qnwsep == -1) &&
                         qnwline != -1)
                     {   // newline
                         // For a two-character line ending, this points at its last character. The
