@@ -90,16 +90,15 @@ namespace Interfaces
 			names		= new IDSItem[65536];
 			infocards	= new IDSItem[65536];
 
-			string fullpath = dllName;
-			IntPtr itab,ihtab,data,buffin,buffout;
+			IntPtr pathPtr,resInfo,data,buffin;
 
 			int j;
 
 			Win32.SetLastError(0);
 			
-			itab = Marshal.StringToHGlobalUni(fullpath);
-			hinst = Win32.LoadLibrary(itab);
-			Marshal.FreeHGlobal(itab);
+			pathPtr = Marshal.StringToHGlobalUni(dllName);
+			hinst = Win32.LoadLibrary(pathPtr);
+			Marshal.FreeHGlobal(pathPtr);
 			// Success is judged by the returned handle, as a loaded DLL may still leave an error.
 			if(hinst != IntPtr.Zero)//no error
 			{
@@ -115,24 +114,23 @@ namespace Interfaces
 					// string are then looked up as HTML resources.
 					if (Win32.LoadString(hinst, (uint)(i), buffin, 512) != 0) 
 					{ 
-						buffout = buffin;
-						names[i] = new IDSItem(Marshal.PtrToStringUni(buffout));
+						names[i] = new IDSItem(Marshal.PtrToStringUni(buffin));
 						infocards[i] = new IDSItem("");
 						
 					}
 					else 
 					{			
-						ihtab = Win32.FindResource(hinst, (IntPtr)i, Win32.RT_HTML);
-						if(ihtab != IntPtr.Zero)
+						resInfo = Win32.FindResource(hinst, (IntPtr)i, Win32.RT_HTML);
+						if(resInfo != IntPtr.Zero)
 						{
-							data = Win32.LockResource(Win32.LoadResource(hinst, ihtab)); 
+							data = Win32.LockResource(Win32.LoadResource(hinst, resInfo)); 
 							if (data != IntPtr.Zero)
 							{ 
 								// Byte size halved gives the UTF-16 character count, and 3 is
 								// taken off; with j starting at 1 the first character is skipped.
 								// Example: 20 bytes gives 10 characters, so characters 1 to 7 are
 								// read.
-								uint Size = (Win32.SizeofResource(hinst, ihtab)>>1)-3;
+								uint Size = (Win32.SizeofResource(hinst, resInfo)>>1)-3;
 								string Name;
 								System.Text.StringBuilder s = new System.Text.StringBuilder();
 								for (j=1; j <= (int)Size; j++)
@@ -244,8 +242,6 @@ namespace Interfaces
 					sData = "a" + curItem.text + "  ";//hackish
 
 					pdata = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(sData);
-					ch = new Byte[2];
- 
 					ch[0] = 0xff;
 					ch[1] = 0xfe;
 					System.Runtime.InteropServices.Marshal.Copy(ch,0,pdata,2);
@@ -531,12 +527,9 @@ namespace Interfaces
 		/// <param name="folderpath">specify output folder, files not copied if "" or current directory</param>
 		public void mApply(string folderpath)
 		{
-			int i=0;
-			
 			foreach(DLLInterface dll in dlls)
 			{
 				dll.Apply(folderpath);
-				i++;
 			}
 		}
 
@@ -577,9 +570,7 @@ namespace Interfaces
 		/// <returns></returns>
 		public string mGetEntry(int id)
 		{
-			int counter=0;
 			int multiplier_over = 0;
-			int num_dlls = dlls.Length;
 			foreach (DLLInterface dll in dlls)
 			{
 				// Bounds are exclusive, so entry 0 of each DLL, and id 0 overall, never match.
@@ -587,7 +578,6 @@ namespace Interfaces
 				{
 					return dll.GetEntry(id-multiplier_over);
 				}
-				counter++;
 				multiplier_over += 65536;
 			}
 			return "";
@@ -601,7 +591,6 @@ namespace Interfaces
 		/// <param name="infocard"></param>
 		public void mSetEntry(int id, string text, bool infocard)
 		{
-			int counter=0;
 			int indexer=0;
 			int save_id = id;
 
@@ -613,7 +602,6 @@ namespace Interfaces
 					// test succeeds.
 					dll.SetEntry(save_id,text,infocard);
 				}
-				counter++;
 				indexer+=65536;
 				save_id -= 65536;
 			}
@@ -625,7 +613,6 @@ namespace Interfaces
 		/// <param name="id"></param>
 		public void mCancelSetEntry(int id)
 		{
-			int counter=0;
 			int indexer=0;
 			int save_id = id;
 
@@ -635,7 +622,6 @@ namespace Interfaces
 				{
 					dll.CancelSetEntry(save_id);
 				}
-				counter++;
 				indexer+=65536;
 				save_id -= 65536;
 			}
@@ -650,16 +636,13 @@ namespace Interfaces
 		/// <returns></returns>
 		public bool mIsModified(int id)
 		{
-			int counter=0;
 			int multiplier_over = 0;
-			int num_dlls = dlls.Length;
 			foreach (DLLInterface dll in dlls)
 			{
 				if(id > multiplier_over && id < (multiplier_over+65536))
 				{
 					return dll.IsModified(id-multiplier_over);
 				}
-				counter++;
 				multiplier_over += 65536;
 			}
 			return false;
@@ -730,16 +713,13 @@ namespace Interfaces
 		/// <returns></returns>
 		public int mGetEntryType(int id)
 		{	
-			int counter=0;
 			int multiplier_over = 0;
-			int num_dlls = dlls.Length;
 			foreach (DLLInterface dll in dlls)
 			{
 				if(id > multiplier_over && id < (multiplier_over+65536))
 				{
 					return dll.GetEntryType(id-multiplier_over);
 				}
-				counter++;
 				multiplier_over += 65536;
 			}
 			return -1;
@@ -757,11 +737,10 @@ namespace Interfaces
 				int id_init = 0;
 				int new_id = 0;
 				int i_from=id;
-				// Integer division already floors, so the result is the DLL index of id.
-				int dll_index = (int)Math.Floor((double)(id/65536)); //calculate which dll it is
+				int dll_index = id/65536; //calculate which dll it is
 				for(int i=0;i<dlls.Length;i++)
 				{
-					if((id_init)>=(Math.Floor((double)(dll_index))*65536))
+					if((id_init)>=(dll_index*65536))
 					{
 						// For DLLs past the first match i_from goes negative; clamping at -1 makes
 						// the search start at entry 0.
