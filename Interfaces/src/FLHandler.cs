@@ -27,10 +27,10 @@ namespace Interfaces
 			sortindex = otherBlock.sortindex;
 		}
 
-		public Block (string blockNickname, string blockTtype, int index)
+		public Block (string blockNickname, string blockType, int index)
 		{
 			nickname = blockNickname;
-			type = blockTtype;
+			type = blockType;
 			sortindex = index;
 			parametersName = new string[0];
 			parametersVal = new string[0];
@@ -79,8 +79,7 @@ namespace Interfaces
 
 		private static bool isParameter(string line)
 		{
-			string temp = "";
-			string thisline = line.Replace(" ",temp).Replace("\r",temp).Replace("\n",temp).Replace("\t",temp);
+			string thisline = line.Replace(" ","").Replace("\r","").Replace("\n","").Replace("\t","");
 			return thisline.IndexOf(";") != 0 &&
 				thisline.Length > 0 &&
 				thisline.IndexOf("[") == -1;
