@@ -12,7 +12,7 @@ using Microsoft.Win32;
 namespace FLDev
 {
 	/// <summary>
-	/// Constains the main Freelancer Developer tool GUI and functions.
+	/// Contains the main Freelancer Developer tool GUI and functions.
 	/// </summary>
 	public partial class DevMainForm : System.Windows.Forms.Form
 	{
@@ -78,7 +78,7 @@ namespace FLDev
 		private System.Windows.Forms.ListBox lstCurrDLL;
 		private System.Windows.Forms.Label lblDLLsList;
 		private System.Windows.Forms.ListBox lstDLLsEditor;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblSearchDLL;
 		private System.Windows.Forms.TextBox txtSearchDLL;
 		private System.Windows.Forms.ListBox lstSearchResults;
 		private System.Windows.Forms.Label lblResultsSearch;
@@ -227,7 +227,7 @@ namespace FLDev
 			this.txtIDEditor = new System.Windows.Forms.TextBox();
 			this.lstSearchResults = new System.Windows.Forms.ListBox();
 			this.lblResultsSearch = new System.Windows.Forms.Label();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblSearchDLL = new System.Windows.Forms.Label();
 			this.txtSearchDLL = new System.Windows.Forms.TextBox();
 			this.lstCurrDLL = new System.Windows.Forms.ListBox();
 			this.lblDLLsList = new System.Windows.Forms.Label();
@@ -755,7 +755,7 @@ namespace FLDev
 			this.tabDLLEditor.Controls.Add(this.grpIDEditor);
 			this.tabDLLEditor.Controls.Add(this.lstSearchResults);
 			this.tabDLLEditor.Controls.Add(this.lblResultsSearch);
-			this.tabDLLEditor.Controls.Add(this.label1);
+			this.tabDLLEditor.Controls.Add(this.lblSearchDLL);
 			this.tabDLLEditor.Controls.Add(this.txtSearchDLL);
 			this.tabDLLEditor.Controls.Add(this.lstCurrDLL);
 			this.tabDLLEditor.Controls.Add(this.lblDLLsList);
@@ -1158,14 +1158,14 @@ namespace FLDev
 			this.lblResultsSearch.TabIndex = 33;
 			this.lblResultsSearch.Text = "Results";
 			// 
-			// label1
+			// lblSearchDLL
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(250, 12);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(65, 13);
-			this.label1.TabIndex = 30;
-			this.label1.Text = "Search Text";
+			this.lblSearchDLL.AutoSize = true;
+			this.lblSearchDLL.Location = new System.Drawing.Point(250, 12);
+			this.lblSearchDLL.Name = "lblSearchDLL";
+			this.lblSearchDLL.Size = new System.Drawing.Size(65, 13);
+			this.lblSearchDLL.TabIndex = 30;
+			this.lblSearchDLL.Text = "Search Text";
 			// 
 			// txtSearchDLL
 			// 
@@ -1772,20 +1772,20 @@ namespace FLDev
 						&& ourCsv.objects[1,ourCsv.nameIndex].Substring(0,1)!="0"
 						&& Enumerable.Range(1,ourCsv.lineCount-1).All(r => double.TryParse(ourCsv.objects[r,ourCsv.nameIndex],out double _)))
 					{
-						double[] strSortedNames = new double[ourCsv.lineCount-1];
-						for(int j=0;j<strSortedNames.Length;j++)
+						double[] sortedValues = new double[ourCsv.lineCount-1];
+						for(int j=0;j<sortedValues.Length;j++)
 						{
-							strSortedNames[j]=double.Parse(ourCsv.objects[j+1,ourCsv.nameIndex]);
+							sortedValues[j]=double.Parse(ourCsv.objects[j+1,ourCsv.nameIndex]);
 						}
-						Array.Sort(strSortedNames);
+						Array.Sort(sortedValues);
 
-						for(int j=0;j<strSortedNames.Length;j++)
+						for(int j=0;j<sortedValues.Length;j++)
 						{
 							// Each row is matched by its name's value. Matched cells are blanked in
 							// the temp copy so duplicate names map to distinct rows.
 							for(int l=0;l<ourCsv.lineCount;l++)
 							{
-								if(double.TryParse(ourCsvTemp.objects[l,ourCsv.nameIndex],out tmpDouble) && tmpDouble==strSortedNames[j])
+								if(double.TryParse(ourCsvTemp.objects[l,ourCsv.nameIndex],out tmpDouble) && tmpDouble==sortedValues[j])
 								{
 									for(int k=0;k<ourCsv.columnCount;k++)
 									{
@@ -1882,8 +1882,7 @@ namespace FLDev
 
 				for (int i=0;i<csv.columnCount;i++)
 				{
-					int j=i;
-					SimpleListItem item = new SimpleListItem(csv.objects[0,i],j.ToString());
+					SimpleListItem item = new SimpleListItem(csv.objects[0,i],i.ToString());
 
 					comboIDCol.Items.Add(item);
 					comboSortDisplay.Items.Add(item);
@@ -1918,8 +1917,6 @@ namespace FLDev
 		{
 			bool result=false;
 			int start=0, end=0;
-			string path;
-			CSVParser output;
 
 			if(txtTemplate.Text.Trim(" \n\r".ToCharArray())=="")
 			{
@@ -1928,8 +1925,6 @@ namespace FLDev
 			}
 			if(chkCSVSpecificLines.Checked==true)
 			{
-				start=1;
-				end=1;
 				result = int.TryParse(txtCSVSpecificLinesFrom.Text,out start);
 				result = result & int.TryParse(txtCSVSpecificLinesTo.Text,out end);
 				// end must be strictly greater than start. A single-line range such as 5 to 5 is
@@ -1959,9 +1954,7 @@ namespace FLDev
 			tpl.content = txtTemplate.Text;
 			if(chkOutputDLLs.Checked==false)
 			{
-				output = csv;
-				path = browseTemplateOutput.SelectedPath;
-				tpl.OutputTemplate(path,output,null,-1);
+				tpl.OutputTemplate(browseTemplateOutput.SelectedPath,csv,null,-1);
 			}
 			else
 			{
@@ -2008,8 +2001,8 @@ namespace FLDev
 
 		private void chkCSVSpecificLines_CheckedChanged(object sender, System.EventArgs e)
 		{
-			txtCSVSpecificLinesFrom.Enabled=(chkCSVSpecificLines.Checked) ? true : false;
-			txtCSVSpecificLinesTo.Enabled=(chkCSVSpecificLines.Checked) ? true : false;
+			txtCSVSpecificLinesFrom.Enabled=chkCSVSpecificLines.Checked;
+			txtCSVSpecificLinesTo.Enabled=chkCSVSpecificLines.Checked;
 		}
 
 		#endregion
@@ -2086,11 +2079,10 @@ namespace FLDev
 
 					int[] finalPointInt = new int[3];
 					double angle3d1 = angle1 * Math.PI / 180.0;
-					double tmpdistance = (double)distance;
-					finalPointInt[0] = (int)(Math.Round(Math.Cos(angle3d1) * tmpdistance) + (initPointInt[0]));
+					finalPointInt[0] = (int)(Math.Round(Math.Cos(angle3d1) * distance) + (initPointInt[0]));
 					// Y is copied unchanged, so positions are generated only in the X-Z plane.
 					finalPointInt[1] = initPointInt[1];
-					finalPointInt[2] = (int)(Math.Round(Math.Sin(angle3d1) * tmpdistance) + (initPointInt[2]));
+					finalPointInt[2] = (int)(Math.Round(Math.Sin(angle3d1) * distance) + (initPointInt[2]));
 
 					txtFinalPoint_PosGen.Text = finalPointInt[0] + ", " +
 						finalPointInt[1] + ", " +
@@ -2149,12 +2141,8 @@ namespace FLDev
 				for(int i=0; i<radAngles.Length; i++)
 					degAngles[i] = double.IsNaN(radAngles[i]) ? 0 : radAngles[i] * 180 / Math.PI;
 
-				double angle1 = degAngles[0];
-				double angle2 = degAngles[1];
-				double angle3 = degAngles[2];
-
-				txtAngles_AngleDist.Text = Math.Round(angle1) + ", " +
-					Math.Round(angle2) + ", " + Math.Round(angle3);
+				txtAngles_AngleDist.Text = Math.Round(degAngles[0]) + ", " +
+					Math.Round(degAngles[1]) + ", " + Math.Round(degAngles[2]);
 			}
 		}
 #endregion
@@ -2465,7 +2453,7 @@ namespace FLDev
 
 					// This is read before mSetEntry, because after the set the entry would always
 					// report modified.
-					bool isModified = dlls.mIsModified(int.Parse(txtIDEditor.Text));
+					bool isModified = dlls.mIsModified(id);
 
 					dlls.mSetEntry(id, tmp, type);
 					if (type)
@@ -2565,11 +2553,11 @@ namespace FLDev
 						// The ID is outside the selected DLL, so the offset is only stored (update
 						// false) and the list selection change below triggers the reload. Example:
 						// ID 140123 gives DLL 2, local 8827, offset 5000.
-						changeFilter((int)((Math.Floor((((double)int.Parse(tmp)) - (Math.Floor((double)(int.Parse(tmp) / 65536)) * 65536)) / 5000f)) * 5000), false);
+						changeFilter((int)((Math.Floor((((double)int.Parse(tmp)) - (int.Parse(tmp) / 65536 * 65536)) / 5000f)) * 5000), false);
 						// Setting the selected index fires lstDLLsEditor_SelectedIndexChanged,
 						// which reloads the content and consumes to_select. This must come after
 						// changeFilter so the new offset is already in place.
-						lstDLLsEditor.SelectedIndex = (int)Math.Floor((double)(int.Parse(tmp) / 65536));
+						lstDLLsEditor.SelectedIndex = int.Parse(tmp) / 65536;
 					}
 				}
 			}
@@ -2714,10 +2702,10 @@ namespace FLDev
 						to_select = Pad(tmp);
 						// The ID is outside the selected DLL, so the offset is only stored and the
 						// list selection change below triggers the reload with to_select pending.
-						changeFilter((int)((Math.Floor((((double)int.Parse(tmp)) - (Math.Floor((double)(int.Parse(tmp) / 65536)) * 65536)) / 5000f)) * 5000), false);
+						changeFilter((int)((Math.Floor((((double)int.Parse(tmp)) - (int.Parse(tmp) / 65536 * 65536)) / 5000f)) * 5000), false);
 						// This fires lstDLLsEditor_SelectedIndexChanged. It must run after
 						// changeFilter so the reload uses the new window.
-						lstDLLsEditor.SelectedIndex = (int)Math.Floor((double)(int.Parse(tmp) / 65536));
+						lstDLLsEditor.SelectedIndex = int.Parse(tmp) / 65536;
 					}
 				}
 			}
