@@ -67,7 +67,6 @@ namespace Interfaces
 	{	
 		private IntPtr hinst;
 		private string dllName;
-		private string dll_needle;
 		private IDSItem[] names;
 		private IDSItem[] infocards;
 		private int LastEmpty;
