@@ -139,15 +139,15 @@ namespace Interfaces
 			// column 1 the value.
 			int currentParamEnd = this.parametersName.Length;
 			int newParamEnd = @params.GetLength(0);
-			string [] temp;
-			string [] temp2;
+			string [] newNames;
+			string [] newValues;
 			int allParams = currentParamEnd + newParamEnd;
-			temp = new string[allParams];
-			temp2 = new string[allParams];
-			System.Array.Copy(parametersName, temp, currentParamEnd);
-			System.Array.Copy(parametersVal, temp2, currentParamEnd);
-			parametersName = temp;
-			parametersVal = temp2;
+			newNames = new string[allParams];
+			newValues = new string[allParams];
+			System.Array.Copy(parametersName, newNames, currentParamEnd);
+			System.Array.Copy(parametersVal, newValues, currentParamEnd);
+			parametersName = newNames;
+			parametersVal = newValues;
 			for (int i = 0; i < newParamEnd; i++)
 			{
 				parametersName[currentParamEnd+i] = @params[i,0];
@@ -398,11 +398,10 @@ namespace Interfaces
 		public void appendBlocks(Block[] blocks)
 		{
 			Block[] temp;
-			Block[] temp2 = this.parsedContent;
-			int countOri = temp2.Length;
+			int countOri = this.parsedContent.Length;
 			int countToAdd = blocks.Length;
 			temp = new Block[countToAdd + countOri];
-			Array.Copy(temp2,temp,countOri);
+			Array.Copy(this.parsedContent,temp,countOri);
 			this.parsedContent = temp;
 			for (int i = 0; i < countToAdd; i++)
 			{
@@ -428,9 +427,8 @@ namespace Interfaces
 		{
 			for (int i = 0; i < blocks.Length; i++)
 			{
-				Block temp = blocks[i];
 				// Replaces by the block's SortIndex, which must lie inside the parsed array.
-				this.parsedContent[temp.SortIndex] = temp;
+				this.parsedContent[blocks[i].SortIndex] = blocks[i];
 			}
 		}
 
@@ -450,9 +448,8 @@ namespace Interfaces
 				}
 				s.Append(System.Environment.NewLine);
 			}
-			string data = s.ToString();
-			content = data;
-			File.WriteAllText(path,data);
+			content = s.ToString();
+			File.WriteAllText(path,content);
 		}
 
 		public void writeFile()
